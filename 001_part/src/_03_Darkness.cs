@@ -1,0 +1,94 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class _03_Darkness : MonoBehaviour {
+	public bool InstantUpdates ;
+	private GameObject[] d01_Bon;
+	public Color d01_Color;
+	private float d01_Hight=0.061f;
+	public float fadeSpeed=0.3f;
+	private bool d01_on;
+	private int RNU;
+	private bool d01_ok;
+		
+	
+	/// <summary>
+	/// Needs a Camera here and prefab children Bon_1 to Bon_4 and T0904; any missing one throws
+	/// below.
+	/// </summary>
+	public virtual void Start (){
+		d01_Bon = new GameObject[6];
+		d01_Bon[5] = (GameObject)Resources.Load("T0904", typeof(GameObject));
+		d01_Bon[5] = (GameObject)Instantiate(d01_Bon[5],d01_Bon[5].transform.position,d01_Bon[5].transform.rotation);
+		d01_Bon[5].transform.parent = transform;
+		foreach (Transform child in d01_Bon[5].transform){
+			if (child.name == "Bon_2"){
+				d01_Bon[1] = child.gameObject;
+			}
+			if(child.name == "Bon_4"){
+				d01_Bon[2] = child.gameObject;
+			}
+			if (child.name == "Bon_1"){
+				d01_Bon[3] = child.gameObject;
+			}
+			if(child.name == "Bon_3"){
+				d01_Bon[4] = child.gameObject;
+			}
+			if (child.name == "T0904"){
+				d01_Bon[0] = child.gameObject;
+			}				
+		}
+		
+
+			// Screen (0,0) is bottom-left, so slots 1 to 4 go top-right, bottom-right, top-left,
+			// bottom-left, 0.061 past the near plane.
+			d01_Bon[1].transform.position = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(GetComponent<Camera>().pixelWidth,
+				 GetComponent<Camera>().pixelHeight, GetComponent<Camera>().nearClipPlane + d01_Hight));
+			d01_Bon[2].transform.position = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(GetComponent<Camera>().pixelWidth,0, GetComponent<Camera>().nearClipPlane + d01_Hight));
+			d01_Bon[3].transform.position = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, GetComponent<Camera>().pixelHeight, GetComponent<Camera>().nearClipPlane + d01_Hight));
+			d01_Bon[4].transform.position = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(0, 0, GetComponent<Camera>().nearClipPlane + d01_Hight));
+			d01_Bon[0].GetComponent<Renderer>().material.color = d01_Color; //shader的fc色
+			d01_ok = true;
+	}
+	
+
+	
+	public virtual void Update (){
+		if (d01_ok == true){
+			// Alpha pulses between d01_Color.a - 0.1 and d01_Color.a; at 0.3 per second each half
+			// takes about 0.33 s.
+			if(fadeSpeed != 0){//動畫開關
+				if (d01_on == false){
+					float x;
+					Color w;
+					x = d01_Bon[0].GetComponent<Renderer>().material.color.a + Time.deltaTime * fadeSpeed;
+					w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a = x;
+					d01_Bon[0].GetComponent<Renderer>().material.color = w;
+					if (d01_Bon[0].GetComponent<Renderer>().material.color.a >= d01_Color.a) d01_on = true;
+				}
+				// This is a separate if, so the frame that reaches the peak also starts falling.
+				if (d01_on == true){
+					float x;
+					Color w;
+					x = d01_Bon[0].GetComponent<Renderer>().material.color.a - Time.deltaTime * fadeSpeed;
+					w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a = x;
+					d01_Bon[0].GetComponent<Renderer>().material.color = w;
+					if (d01_Bon[0].GetComponent<Renderer>().material.color.a <= d01_Color.a - 0.1f) d01_on = false;
+						
+				}
+			}
+		}
+
+		// This overwrites the pulse every frame, holding alpha at d01_Color.a.
+		if(InstantUpdates == true && d01_Bon[0] != null){
+           d01_Bon[0].GetComponent<Renderer>().material.color = d01_Color;
+		}
+	}
+	
+	public virtual void Main (){
+	}
+	
+}

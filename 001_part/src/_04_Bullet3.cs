@@ -1,0 +1,100 @@
+using System;
+/// <summary>
+/// Pooled bullet that always returns to the pool on its first enemy hit.
+/// </summary>
+public class _04_Bullet3 : UnityEngine.MonoBehaviour
+{
+	private float weaponDamage;
+	private float Repel;
+	private float Speed;
+	private bool Track;
+	private float lifeCounter;
+	private UnityEngine.GameObject target;
+	private GamePool gamePool;
+	private bool isGround;
+	private float gamePoolTime;
+	private string Name;
+	public _04_Bullet3()
+	{
+	}
+	public virtual void Start()
+	{
+	}
+	public virtual void Update()
+	{
+		bool flag = true;
+		this.gamePoolTime += UnityEngine.Time.deltaTime * 1;
+		// The collider is kept off for 0.03 seconds after launch, then enabled.
+		if (this.gamePoolTime >= 0.03f)
+		{
+			((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = true;
+		}
+		if (this.gamePoolTime >= 3)
+		{
+			this.RE_SummonPond();
+		}
+		if (this.Track == flag && this.gamePoolTime >= 0.5f && this.target != null)
+		{
+			this.transform.LookAt(this.target.transform.position);
+			int angleX = -90;
+			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
+			angles.x = angleX;
+			this.transform.localEulerAngles = angles;
+		}
+		this.transform.Translate(UnityEngine.Vector3.down * UnityEngine.Time.deltaTime * this.Speed);
+	}
+	public virtual void GetGunvalue(BulletNews GG)
+	{
+		this.gamePoolTime = 0;
+		((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = false;
+		this.target = null;
+		this.target = GG.target;
+		this.weaponDamage = (float)GG.Data.x;
+		this.Speed = (float)GG.Data.y;
+		this.Repel = (float)GG.Data.z;
+		this.Name = GG.name;
+		if (GG.Data.w == 1)
+		{
+			this.Track = true;
+		}
+		else
+		{
+			this.Track = false;
+		}
+		// Non-homing bullets point at the target once, with x fixed at -90 so local down faces it.
+		if (this.Track == false && this.target != null)
+		{
+			this.transform.LookAt(this.target.transform.position);
+			int angleX = -90;
+			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
+			angles.x = angleX;
+			this.transform.localEulerAngles = angles;
+		}
+	}
+	public virtual void OnTriggerEnter(UnityEngine.Collider other)
+	{
+		if (other.tag == "Stop")
+		{
+			this.RE_SummonPond();
+		}
+		if (other.tag == "enemy")
+		{
+			UnityEngine.Vector2 Data = new UnityEngine.Vector2();
+			Data.x = weaponDamage;
+			Data.y = Repel;
+			other.BroadcastMessage("takeDamage", Data, UnityEngine.SendMessageOptions.DontRequireReceiver);
+			// Damage is sent before the return to the pool, so the hit always lands.
+			this.RE_SummonPond();
+		}
+	}
+	public virtual void RE_SummonPond()
+	{
+		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		if (this.isGround == true)
+		{
+			return;
+		}
+		this.isGround = false;
+		this.gamePool.PL_GamePool(this.gameObject, this.Name);
+	}
+}
