@@ -121,16 +121,16 @@ public class playeranimation : MonoBehaviour
     public virtual void GetSword (GameObject GS)
     {
         sword = GS;
-        // Reads the sword's frame duration now. A later change to SwordController.Speed is not
+        // Reads the sword's frame duration now. A later change to _04_sword.Speed is not
         // seen until GetSword is called again.
-        Speed = ((SwordController)GS.GetComponent(typeof(SwordController))).Speed;
+        Speed = ((_04_sword)GS.GetComponent(typeof(_04_sword))).Speed;
     }
 
     public virtual void GetGuns (GameObject GS)
     {
         Guns = GS;
         // Spacing is read from the gun once, when the gun is handed over.
-        Spacing = ((GunController)Guns.GetComponent(typeof(GunController))).Spacing;
+        Spacing = ((_04_Gun)Guns.GetComponent(typeof(_04_Gun))).Spacing;
     }
 
     // --------------------------------------------------------

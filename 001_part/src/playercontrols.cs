@@ -192,7 +192,7 @@ public class playercontrols : MonoBehaviour {
 
 	// 剑状态
 	public void GetSword(GameObject GS) {
-		Speed = ((GS.GetComponent(typeof(SwordController))) as SwordController).Speed;
+		Speed = ((GS.GetComponent(typeof(_04_sword))) as _04_sword).Speed;
 	}
 
 	// 启动翻滚

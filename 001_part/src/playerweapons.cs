@@ -59,23 +59,23 @@ public class playerweapons : MonoBehaviour
 		Guns.transform.parent = transform;//主角面向不同方向可能武器擋到身體
 		transform.SendMessageUpwards("GetGuns",Guns);
 		
-		Gun2_Fire = Guns.GetComponent<GunController>().Gun2_Fire;
-		Gun2_Replace = Guns.GetComponent<GunController>().Gun2_Replace;
+		Gun2_Fire = Guns.GetComponent<_04_Gun>().Gun2_Fire;
+		Gun2_Replace = Guns.GetComponent<_04_Gun>().Gun2_Replace;
 		
 		float Volume = PlayerPrefs.GetFloat("MusicVolume");
 		GetComponent<AudioSource>().volume = Volume;
 		
-		GunsSpacing = Guns.GetComponent<GunController>().Spacing;
+		GunsSpacing = Guns.GetComponent<_04_Gun>().Spacing;
 
 		int Mag = ES2.Load<int>("Protagonist.js?tag=Weapon"+Guns_NAME + "_Mag", settings);
-		Vector4 MagazineNumberVector4 = Guns.GetComponent<GunController>().MagazineNumber;
+		Vector4 MagazineNumberVector4 = Guns.GetComponent<_04_Gun>().MagazineNumber;
 		// The capacity is the gun's base (x) plus y per magazine upgrade level, e.g. x=6, y=2,
 		// Mag=3 gives 12 rounds.
 		MagazineNumberMAX = MagazineNumberVector4.x + (MagazineNumberVector4.y*Mag);
 		// A weapon reload always starts with a full magazine.
 		MagazineNumber = MagazineNumberMAX;
 		
-		ReWait = Guns.GetComponent<GunController>().ReWait;
+		ReWait = Guns.GetComponent<_04_Gun>().ReWait;
 		
 		
 		NGUIMagazineNumber();//Magazine Number

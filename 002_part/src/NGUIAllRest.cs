@@ -31,7 +31,7 @@ public class NGUIAllRest : MonoBehaviour
 		base.GetComponent<AudioSource>().volume = musicVolume;
 		this.PlaySound.GetComponent<AudioSource>().volume = musicVolume;
 		this.CoSound.value = musicVolume;
-		this.settings = base.transform.GetComponent<_00_EasySave_CS>().settings;
+		this.settings = base.transform.GetComponent<_00_EasySave>().settings;
 		// ES2 keys use the "file?tag=name" form, so all these values share the Protagonist.js save
 		// file.
 		int value = ES2.Load<int>("Protagonist.js?tag=AllKill", this.settings);

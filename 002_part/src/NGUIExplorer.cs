@@ -55,7 +55,7 @@ public class NGUIExplorer : MonoBehaviour {
 		// This asks Unity to cap the game at 60 frames per second.
 		Application.targetFrameRate = 60;
 		
- 		settings = transform.GetComponent<_00_EasySave_CS>().settings;
+ 		settings = transform.GetComponent<_00_EasySave>().settings;
  		
 		//ロール冷却時間
 		RollCoolingtime = ES2.Load<float>("Protagonist.js?tag=RollCoolingtime",settings);

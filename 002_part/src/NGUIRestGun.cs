@@ -21,7 +21,7 @@ public class NGUIRestGun : MonoBehaviour
 		{
 			this.Name = "TB_01";
 		}
-		this.settings = base.transform.GetComponent<_00_EasySave_CS>().settings;
+		this.settings = base.transform.GetComponent<_00_EasySave>().settings;
 		int value = ES2.Load<int>("Protagonist.js?tag=Money", this.settings);
 		this.Moneytarget.text = value.ToString();
 		this.UpdateArticlesNews();

@@ -30,7 +30,7 @@ public class NGUIRestStr : MonoBehaviour {
 	private ES2Settings settings;
 	
 	void Start(){
-		settings = transform.GetComponent<_00_EasySave_CS>().settings;
+		settings = transform.GetComponent<_00_EasySave>().settings;
  		
  		//アップデート
  		UpdateValues();
@@ -131,7 +131,7 @@ public class NGUIRestStr : MonoBehaviour {
 	public void UpdateValues(){
 		// This fetches the settings itself, so it also works when called before Start has set the
 		// field.
-		settings = transform.GetComponent<_00_EasySave_CS>().settings;
+		settings = transform.GetComponent<_00_EasySave>().settings;
 		
 		//Money
 		 int totalMon = ES2.Load<int>("Protagonist.js?tag=Money",settings);

@@ -114,9 +114,9 @@ public class Sample_GetAccount : MonoBehaviour
        
         Debug.Log("開始");
 
-        // Requires _00_EasySave_CS on the same GameObject, since every ES2 call uses these
+        // Requires _00_EasySave on the same GameObject, since every ES2 call uses these
         // settings.
-        settings = GetComponent<_00_EasySave_CS>().settings;//ES2
+        settings = GetComponent<_00_EasySave>().settings;//ES2
        
         // Online work starts only when this pref is non-zero, and an absent key reads as 0.
         if(PlayerPrefs.GetInt("OnlineCheck") != 0)

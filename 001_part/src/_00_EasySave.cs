@@ -1,0 +1,6 @@
+// SKELETON
+using UnityEngine;
+
+public class _00_EasySave : MonoBehaviour {
+	public ES2Settings settings;
+}

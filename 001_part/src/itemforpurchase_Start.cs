@@ -1,0 +1,7 @@
+// SKELETON
+using UnityEngine;
+
+public partial class itemforpurchase : MonoBehaviour {
+	void Start () {
+	}
+}

@@ -1,0 +1,7 @@
+// SKELETON
+using UnityEngine;
+
+public class TweenScale : MonoBehaviour {
+	public void ResetToBeginning() {}
+	public void Play() {}
+}

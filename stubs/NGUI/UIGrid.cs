@@ -1,0 +1,5 @@
+// SKELETON
+using UnityEngine;
+
+public class UIGrid : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+// SKELETON
+using UnityEngine;
+
+public class UILabel : MonoBehaviour {
+	public string text;
+	public Color color;
+}

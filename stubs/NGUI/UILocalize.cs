@@ -1,0 +1,6 @@
+// SKELETON
+using UnityEngine;
+
+public class UILocalize : MonoBehaviour {
+	public string key;
+}

@@ -1,0 +1,7 @@
+// SKELETON
+using UnityEngine;
+
+public class UISlider : MonoBehaviour {
+	public float value;
+	public float sliderValue;
+}

@@ -1,0 +1,7 @@
+// SKELETON
+using UnityEngine;
+
+public class UISprite : MonoBehaviour {
+	public string spriteName;
+	public int width;
+}
