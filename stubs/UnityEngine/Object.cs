@@ -270,13 +270,17 @@ namespace UnityEngine
 	{
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		static MethodInfo Find(Type type, string method, bool withArg)
+		static MethodInfo Find(Type type, string method, bool withArg, object value = null)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				var found = t.GetMethods(Flags | BindingFlags.DeclaredOnly).Where(m => m.Name == method && m.GetParameters().Length <= 1).ToList();
 				if (found.Count == 0) continue;
-				return found.FirstOrDefault(m => m.GetParameters().Length == (withArg ? 1 : 0)) ?? found[0];
+				if (!withArg) return found.FirstOrDefault(m => m.GetParameters().Length == 0) ?? found[0];
+				var one = found.Where(m => m.GetParameters().Length == 1).ToList();
+				return one.FirstOrDefault(m => m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
+					?? one.FirstOrDefault(m => value is IConvertible && m.GetParameters()[0].ParameterType.IsPrimitive)
+					?? one.FirstOrDefault() ?? found[0];
 			}
 			return null;
 		}
@@ -291,7 +295,7 @@ namespace UnityEngine
 
 		internal static object Call(Component c, string method, object value, bool withArg)
 		{
-			MethodInfo m = Find(c.GetType(), method, withArg);
+			MethodInfo m = Find(c.GetType(), method, withArg, value);
 			if (m == null) return null;
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = new object[ps.Length];
