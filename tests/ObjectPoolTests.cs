@@ -17,12 +17,12 @@ public class ObjectPoolTests
 	internal static GamePool Pool() { return new GameObject("GamePool").AddComponent<GamePool>(); }
 
 	// A prefab as Resources holds it (inactive): collider, renderer, rigidbody and the script.
-	internal static T Prefab<T>(string name) where T : Component
+	internal static T Prefab<T>(string name, string path = null) where T : Component
 	{
 		var go = new GameObject(name);
 		go.SetActive(false);
 		go.AddComponent<BoxCollider>(); go.AddComponent<MeshRenderer>(); go.AddComponent<Rigidbody>();
-		EngineHost.RegisterResource(name, go);
+		EngineHost.RegisterResource(path ?? name, go);
 		return go.AddComponent<T>();
 	}
 
