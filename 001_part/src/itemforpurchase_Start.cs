@@ -1,7 +1,11 @@
-// SKELETON
 using UnityEngine;
 
 public partial class itemforpurchase : MonoBehaviour {
-	void Start () {
+	// Shows the price and hides a single item already bought; the e key reruns it.
+	public virtual void Start ()
+	{
+		priceText.GetComponent<TextMesh>().text = price.ToString();
+		if(singlePurchase && PlayerPrefs.GetFloat(itemId) != 0)
+			gameObject.SetActive(false);
 	}
 }
