@@ -163,6 +163,7 @@ public class Sample_GetAccount : MonoBehaviour
    #region  ArcaletLaunch 登入啟動
     void ArcaletLaunch(string username, string password)
     {
+        Account = username; Password = password;
 
         ag = new ArcaletGame(username, password, gguid, sguid, certificate);
         ag.onPrivateMessageIn += PrivateMessageIn;
@@ -352,6 +353,7 @@ public class Sample_GetAccount : MonoBehaviour
             // upgrade.
             ES2.Save(str_acc + string.Empty, "ac.js?tag=Account", settings);
             ES2.Save(str_pw + string.Empty, "ac.js?tag=Password", settings);
+            Account = str_acc; Password = str_pw;
 
             camera1obj.SendMessageUpwards("GETStateMessage", 1, SendMessageOptions.DontRequireReceiver);
         }
