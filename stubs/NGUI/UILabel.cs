@@ -1,7 +1,8 @@
-// SKELETON
+// Stand-in for NGUI's text label, with only the members the scripts use.
 using UnityEngine;
 
-public class UILabel : MonoBehaviour {
+public class UILabel : MonoBehaviour
+{
 	public string text;
-	public Color color;
+	public Color color = Color.white;
 }
