@@ -30,7 +30,7 @@ namespace UnityEngine
 		/// <summary>A new run: no objects, resources, input, prefs or time; a fresh persistentDataPath.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in GameObject.all.ToList()) g.destroyed = true;
+			foreach (GameObject g in GameObject.all.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			GameObject.all.Clear();
 			pendingDestroy.Clear(); delayedDestroy.Clear(); resources.Clear(); Logs.Clear(); Drawn.Clear();
 			held.Clear(); down.Clear(); up.Clear(); mouseDown.Clear(); Touches.Clear();
