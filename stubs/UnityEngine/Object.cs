@@ -214,8 +214,10 @@ namespace UnityEngine
 		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
 		public void SendMessageUpwards(string method) { gameObject.SendMessageUpwards(method); }
 		public void SendMessageUpwards(string method, object value) { gameObject.SendMessageUpwards(method, value); }
+		public void SendMessageUpwards(string method, SendMessageOptions options) { gameObject.SendMessageUpwards(method, options); }
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options) { gameObject.SendMessageUpwards(method, value, options); }
 		public void BroadcastMessage(string method) { gameObject.BroadcastMessage(method); }
+		public void BroadcastMessage(string method, SendMessageOptions options) { gameObject.BroadcastMessage(method, options); }
 		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) { gameObject.BroadcastMessage(method, value, options); }
 	}
