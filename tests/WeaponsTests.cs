@@ -144,7 +144,8 @@ public class WeaponsTests
 	static NGUIRestGun Shop(string panel, int money)
 	{
 		var go = new GameObject(panel);
-		Save(go.AddComponent<_00_EasySave>().settings, money, "Money");
+		var s = go.AddComponent<_00_EasySave>().settings;
+		Save(s, money, "Money"); Save(s, "TA_00", "Knife"); Save(s, "TB_00", "Gun");
 		var shop = go.AddComponent<NGUIRestGun>();
 		foreach (var f in typeof(NGUIRestGun).GetFields(System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
 			f.SetValue(shop, f.FieldType == typeof(GameObject) ? new GameObject(f.Name) : (object)new GameObject(f.Name).AddComponent(f.FieldType));
