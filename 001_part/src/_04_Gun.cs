@@ -29,11 +29,14 @@ public class _04_Gun : MonoBehaviour
 	public virtual void Awake()
 	{
 		foreach (Transform T in transform)
-			if (T.GetComponent<_04_DetectionRange>() != null)
+		{
+			_04_DetectionRange DR = T.GetComponent<_04_DetectionRange>();
+			if (DR != null)
 			{
 				range = T.gameObject;
-				T.GetComponent<_04_DetectionRange>().GetGun(gameObject);
+				DR.GetGun(gameObject);
 			}
+		}
 	}
 
 	public virtual void GetEnemyTarget(GameObject enemy)
