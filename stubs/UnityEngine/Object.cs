@@ -292,7 +292,10 @@ namespace UnityEngine
 		/// <summary>An engine call (Awake, Start, Update...) on one script, if it has that method.</summary>
 		internal static void Invoke(Component c, string method)
 		{
-			if (c is MonoBehaviour && Find(c.GetType(), method, false) != null) Call(c, method, null, false);
+			if (!(c is MonoBehaviour) || Find(c.GetType(), method, false) == null) return;
+			// As in Unity, a script's exception is logged and the frame goes on.
+			try { Call(c, method, null, false); }
+			catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " in " + c.GetType().Name + "." + method); }
 		}
 
 		internal static object Call(Component c, string method, object value, bool withArg)
