@@ -62,8 +62,8 @@ public class talkmanager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Accepted once per dialogue; later calls are ignored until clearStrings runs. Storing the
-	/// text does not start typing it.
+	/// Accepted once per dialogue; later calls are ignored until clearStrings runs. Line one's
+	/// typing goes on to it.
 	/// </summary>
 	public virtual void lineTwo (string @string){
 		var flag = true;
@@ -106,6 +106,9 @@ public class talkmanager : MonoBehaviour
 			}
 			yield return new WaitForSeconds (letterPause);
 		}
+		if (line2 != null) yield return StartCoroutine(TypeLineTwo());
+		if (line3 != null) yield return StartCoroutine(TypeLineThree());
+		if (line4 != null) yield return StartCoroutine(TypeLineFour());
 	}
 
 	public virtual IEnumerator TypeLineTwo (){

@@ -89,12 +89,15 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += dt) Step(dt);
 		}
 
+		/// <summary>The running scripts. Like Unity, a script or object destroyed this frame gets no more
+		/// calls (yposition's Destroy(this) in Start stops its Update).</summary>
 		static List<MonoBehaviour> Live()
 		{
 			var list = new List<MonoBehaviour>();
 			foreach (GameObject g in GameObject.all.ToList())
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components.ToList()) if (c is MonoBehaviour && !c.destroyed && c.gameObject.activeInHierarchy) list.Add((MonoBehaviour)c);
+				if (g.activeInHierarchy && !pendingDestroy.Contains(g))
+					foreach (Component c in g.components.ToList())
+						if (c is MonoBehaviour && !c.destroyed && c.gameObject.activeInHierarchy && !pendingDestroy.Contains(c)) list.Add((MonoBehaviour)c);
 			return list;
 		}
 

@@ -60,7 +60,10 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					if (type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour) || ((Behaviour)c).enabled)) list.Add(c);
 			}
-			return list.ToArray();
+			// Like Unity, an array of the type asked for, so "as MeshCollider[]" works.
+			var found = (Object[])Array.CreateInstance(type, list.Count);
+			list.CopyTo(found);
+			return found;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
@@ -114,7 +117,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToList()) c.AwakeOnce();
 			foreach (Component c in components.ToList())
-				if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed) Messenger.Invoke(c, "OnEnable");
+				if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed && activeInHierarchy) Messenger.Invoke(c, "OnEnable");
 		}
 		internal void Deactivated()
 		{
@@ -134,7 +137,7 @@ namespace UnityEngine
 			if (activeInHierarchy)
 			{
 				c.AwakeOnce();
-				if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed) Messenger.Invoke(c, "OnEnable");
+				if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed && activeInHierarchy) Messenger.Invoke(c, "OnEnable");
 			}
 			return c;
 		}
@@ -396,6 +399,9 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var made = new List<GameObject>();
 			GameObject root = CopyTree(source, null, map, made);
+			// The host keeps a prefab as an inactive root object (so it never runs itself); like a
+			// prefab asset, its copy comes out active.
+			if (source.transform.parent == null) root.activeSelfValue = true;
 			foreach (var pair in map.ToList())
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
