@@ -37,7 +37,8 @@ namespace UnityEngine
 			click = null; pendingLevel = null; SceneLoaded = null; MousePosition = Vector3.zero;
 			ScreenWidth = 1024; ScreenHeight = 768;
 			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = 0.02f; Time.timeScale = 1; Time.frameCount = 0;
-			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English;
+			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
+			GUI.skin = new GUISkin();
 			string dir = Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			Application.persistentDataPath = dir;
