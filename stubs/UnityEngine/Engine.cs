@@ -37,7 +37,8 @@ namespace UnityEngine
 			click = null; pendingLevel = null; SceneLoaded = null; MousePosition = Vector3.zero;
 			ScreenWidth = 1024; ScreenHeight = 768;
 			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = 0.02f; Time.timeScale = 1; Time.frameCount = 0;
-			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English;
+			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
+			GUI.skin = new GUISkin();
 			string dir = Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			Application.persistentDataPath = dir;
@@ -89,12 +90,15 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f; t += dt) Step(dt);
 		}
 
+		/// <summary>The running scripts. Like Unity, a script or object destroyed this frame gets no more
+		/// calls (yposition's Destroy(this) in Start stops its Update).</summary>
 		static List<MonoBehaviour> Live()
 		{
 			var list = new List<MonoBehaviour>();
 			foreach (GameObject g in GameObject.all.ToList())
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components.ToList()) if (c is MonoBehaviour && !c.destroyed && c.gameObject.activeInHierarchy) list.Add((MonoBehaviour)c);
+				if (g.activeInHierarchy && !pendingDestroy.Contains(g))
+					foreach (Component c in g.components.ToList())
+						if (c is MonoBehaviour && !c.destroyed && c.gameObject.activeInHierarchy && !pendingDestroy.Contains(c)) list.Add((MonoBehaviour)c);
 			return list;
 		}
 
