@@ -17,13 +17,20 @@ public class BuildTests
 		foreach (Type t in parts) g.AddComponent(t);
 		return g;
 	}
-	/// <summary>Held inactive: a prefab, or a scene object whose fields are set before its Awake.</summary>
+	/// <summary>Held inactive: a scene object whose fields are set before its Awake.</summary>
 	static GameObject Off(string name, params Type[] parts)
 	{
 		var g = new GameObject(name);
 		g.SetActive(false);
 		foreach (Type t in parts) g.AddComponent(t);
 		return g;
+	}
+	/// <summary>A prefab: under an inactive holder it never runs; its copies come out active.</summary>
+	static GameObject Prefab(string name, params Type[] parts)
+	{
+		var holder = new GameObject("prefabs");
+		holder.SetActive(false);
+		return Go(name, holder.transform, parts);
 	}
 	/// <summary>Every public Texture and AudioClip field gets a placeholder named as the field.</summary>
 	static T Assets<T>(T c)
@@ -161,10 +168,10 @@ public class BuildTests
 	public void SlimeWandersAnimatesTintsWhenHurtAndDropsAndExplodesAtZero()
 	{
 		Random.InitState(3);
-		var boom = Off("explosion", typeof(MeshRenderer), typeof(AudioSource), typeof(explosion));
+		var boom = Prefab("explosion", typeof(MeshRenderer), typeof(AudioSource), typeof(explosion));
 		Assets(boom.GetComponent<explosion>());
 		var s = Assets(Go("slime", null, typeof(MeshRenderer), typeof(Rigidbody), typeof(AudioSource), typeof(SlimeEnemy)).GetComponent<SlimeEnemy>());
-		s.heart = Off("heart"); s.GemPrefab = Off("gem"); s.explosion = boom;
+		s.heart = Prefab("heart"); s.GemPrefab = Prefab("gem"); s.explosion = boom;
 		EngineHost.Step();
 		Assert.Equal("blob1", Tex(s.gameObject));
 		EngineHost.Run(0.14f);
@@ -211,7 +218,7 @@ public class BuildTests
 	[Fact]
 	public void ArrowShooterFiresOncePerDrawAndTheArrowSticksDamagesOnceAndExpires()
 	{
-		var shot = Off("arrow", typeof(Rigidbody), typeof(MeshRenderer), typeof(BoxCollider), typeof(arrow));
+		var shot = Prefab("arrow", typeof(Rigidbody), typeof(MeshRenderer), typeof(BoxCollider), typeof(arrow));
 		Assets(shot.GetComponent<arrow>());
 		var bow = Go("bow", null, typeof(MeshRenderer), typeof(ArrowShooter));
 		Assets(bow.GetComponent<ArrowShooter>()).arrow = shot;
@@ -276,7 +283,7 @@ public class BuildTests
 		{
 			var box = Go("chest", null, typeof(MeshRenderer));
 			var c = Assets(Go("lid", box.transform, typeof(BoxCollider), typeof(chest)).GetComponent<chest>());
-			c.chestId = "chest_A1"; c.treasure1 = Off("gem"); c.t1Quantity = 3; c.treasure2 = Off("heart");
+			c.chestId = "chest_A1"; c.treasure1 = Prefab("gem"); c.t1Quantity = 3; c.treasure2 = Prefab("heart");
 			return c;
 		}
 		var lid = Chest();
@@ -491,7 +498,7 @@ public class BuildTests
 		foreach (Type type in new[] { typeof(PulsingLight), typeof(_03_Darkness) })
 		{
 			EngineHost.Reset();
-			var prefab = Off("T0904");
+			var prefab = Prefab("T0904");
 			foreach (string n in new[] { "Bon_1", "Bon_2", "Bon_3", "Bon_4", "T0904" }) Go(n, prefab.transform, typeof(MeshRenderer));
 			EngineHost.RegisterResource("T0904", prefab);
 			var cam = TopDownCamera(type);

@@ -115,9 +115,13 @@ namespace UnityEngine
 
 		internal void Activated()
 		{
-			foreach (Component c in components.ToList()) c.AwakeOnce();
+			// Each script's Awake, then its OnEnable, unless an Awake turned the object off.
 			foreach (Component c in components.ToList())
+			{
+				if (!activeInHierarchy) return;
+				c.AwakeOnce();
 				if (c is Behaviour && ((Behaviour)c).enabled && !c.destroyed && activeInHierarchy) Messenger.Invoke(c, "OnEnable");
+			}
 		}
 		internal void Deactivated()
 		{
@@ -404,9 +408,6 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var made = new List<GameObject>();
 			GameObject root = CopyTree(source, null, map, made);
-			// The host keeps a prefab as an inactive root object (so it never runs itself); like a
-			// prefab asset, its copy comes out active.
-			if (source.transform.parent == null) root.activeSelfValue = true;
 			foreach (var pair in map.ToList())
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
