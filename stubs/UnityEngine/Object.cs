@@ -452,7 +452,7 @@ namespace UnityEngine
 					if (f.IsInitOnly || f.DeclaringType == typeof(MonoBehaviour)) continue;
 					// Like Unity, a script's clone gets its public and [SerializeField] fields only.
 					bool own = f.DeclaringType.Assembly == typeof(Object).Assembly;
-					if (!own && (f.IsNotSerialized || !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+					if (!own && (f.IsDefined(typeof(NonSerializedAttribute), false) || !f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
 					object v = f.GetValue(from);
 					if (v is Object && map.ContainsKey((Object)v)) v = map[(Object)v];
 					else if (v is Object[])
