@@ -82,7 +82,7 @@ public static class ArcaletServer
 	/// When the engine was reset, the replies still queued for the old run are dropped.</summary>
 	internal static void Later(Action reply)
 	{
-		if (pump == null || pump.gameObject == null)
+		if (pump == null)
 		{
 			pending.Clear();
 			GameObject go = new GameObject("ArcaletClient");

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		/// <summary>This renderer's own material.</summary>
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		internal override void Cloned() { if (mat != null) mat = new Material(mat); }
 	}
@@ -52,17 +50,12 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float drag, mass = 1;
-		public bool isKinematic, useGravity = true;
+		public float drag;
+		public bool isKinematic;
 		Vector3 force;
-		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		/// <summary>A force on a body of mass 1, applied in the frame's physics step.</summary>
+		public void AddForce(Vector3 f) { force += f; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-		public void AddForce(Vector3 f, ForceMode mode)
-		{
-			if (mode == ForceMode.Impulse) velocity += f / mass;
-			else if (mode == ForceMode.VelocityChange) velocity += f;
-			else force += mode == ForceMode.Force ? f / mass : f;
-		}
 		/// <summary>One physics step: forces, drag, then the move. There is no gravity here: nothing stops a fall.</summary>
 		internal void Simulate(float dt)
 		{
@@ -77,7 +70,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class BoxCollider : Collider
@@ -86,7 +78,6 @@ namespace UnityEngine
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
 	}
 	public class SphereCollider : Collider { public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { }
 	public class MeshCollider : Collider { public bool convex; }
 
 	/// <summary>What OnCollision* receives: the other object.</summary>
@@ -97,15 +88,13 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
-		public Vector3 relativeVelocity;
 	}
 
 	/// <summary>An orthographic camera looking along its forward axis.</summary>
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float orthographicSize = 5, nearClipPlane = 0.3f;
 		public bool orthographic = true;
-		public Color backgroundColor;
 		public static Camera main
 		{
 			get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.tag == "MainCamera"); }
@@ -125,30 +114,18 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioListener : Behaviour { }
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1, pitch = 1;
+		public float volume = 1;
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
 		/// <summary>Every clip played, in order: what a listener would have heard.</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; played.Add(clip); }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Play() { played.Add(clip); }
 		public void PlayOneShot(AudioClip c) { played.Add(c); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { played.Add(c); }
 	}
 
-	public class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public bool loop;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Emit(int count) { }
-	}
+	public class ParticleSystem : Component { }
 
 	public class GUIElement : Behaviour { }
 	/// <summary>A screen-space picture: its rect is its transform's viewport position, localScale and pixelInset.</summary>
@@ -170,8 +147,6 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public Vector2 pixelOffset;
-		public TextAnchor anchor;
 		public Material material = new Material();
 	}
 	public class GUILayer : Behaviour

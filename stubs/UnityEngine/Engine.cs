@@ -17,7 +17,6 @@ namespace UnityEngine
 		internal static readonly HashSet<int> mouseDown = new HashSet<int>();
 		internal static Vector2? click;
 		internal static string pendingLevel;
-		internal static bool inGUI;
 
 		public static readonly List<string> Logs = new List<string>();
 		public static readonly List<string> Drawn = new List<string>();
@@ -74,9 +73,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live()) foreach (CoroutineRunner r in b.coroutines.ToList()) { r.Resume(); if (r.done) b.coroutines.Remove(r); }
 			foreach (MonoBehaviour b in Live()) if (b.started && b.enabled) Messenger.Invoke(b, "LateUpdate");
 			GUI.Reset();
-			inGUI = true;
-			try { foreach (MonoBehaviour b in Live()) if (b.started && b.enabled) Messenger.Invoke(b, "OnGUI"); }
-			finally { inGUI = false; }
+			foreach (MonoBehaviour b in Live()) if (b.started && b.enabled) Messenger.Invoke(b, "OnGUI");
 			click = null; down.Clear(); up.Clear(); mouseDown.Clear();
 			foreach (var d in delayedDestroy.Where(d => d.Key <= Time.time + 1e-5f).ToList()) { delayedDestroy.Remove(d); pendingDestroy.Add(d.Value); }
 			foreach (Object o in pendingDestroy.ToList()) DestroyNow(o);
@@ -160,7 +157,6 @@ namespace UnityEngine
 		}
 		/// <summary>Loads the scene at the end of this frame.</summary>
 		public static void LoadLevel(string name) { EngineHost.pendingLevel = name; }
-		public static void Quit() { }
 	}
 
 	/// <summary>Saved preferences, kept in a file under persistentDataPath.</summary>
@@ -249,7 +245,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 		public static int touchCount { get { return EngineHost.Touches.Count; } }
 		public static Touch[] touches { get { return EngineHost.Touches.ToArray(); } }
-		public static Touch GetTouch(int i) { return EngineHost.Touches[i]; }
 	}
 
 	public static class Screen

@@ -9,14 +9,12 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Object
 	{
 		internal bool destroyed;
 		string objName = "";
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags;
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -29,7 +27,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
@@ -104,7 +101,6 @@ namespace UnityEngine
 			if (value) foreach (GameObject g in Hierarchy().ToList()) { if (g.activeInHierarchy && !before.Contains(g)) g.Activated(); }
 			else foreach (GameObject g in before) g.Deactivated();
 		}
-		public void SetActiveRecursively(bool value) { foreach (GameObject g in Hierarchy().ToList()) g.SetActive(value); }
 
 		internal IEnumerable<GameObject> Hierarchy()
 		{
@@ -148,12 +144,10 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
-		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return Hierarchy().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string method) { Messenger.Send(new[] { this }, method, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { Messenger.Send(new[] { this }, method, value, true, SendMessageOptions.RequireReceiver); }
@@ -188,9 +182,6 @@ namespace UnityEngine
 			}
 			return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object
@@ -200,7 +191,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		internal void AwakeOnce()
 		{
 			if (awoken || destroyed) return;
@@ -213,7 +203,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public void SendMessage(string method) { gameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
@@ -247,14 +236,12 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
 		internal readonly List<CoroutineRunner> coroutines = new List<CoroutineRunner>();
-		readonly Dictionary<string, float> invokes = new Dictionary<string, float>();
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -265,13 +252,7 @@ namespace UnityEngine
 		}
 		public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Messenger.Call(this, method, null, false)); }
 		public void StopAllCoroutines() { foreach (var r in coroutines) r.done = true; coroutines.Clear(); }
-		public void Invoke(string method, float time) { StartCoroutine(Later(method, time)); }
-		IEnumerator Later(string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Messenger.Call(this, method, null, false);
-		}
-		public static void print(object message) { Debug.Log(message); }
+
 	}
 
 	/// <summary>Calls a script's method by name, as Unity does for its messages.</summary>
@@ -294,7 +275,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static bool Has(Component c, string method) { return c is MonoBehaviour && Find(c.GetType(), method, false) != null; }
 
 		/// <summary>An engine call (Awake, Start, Update...) on one script, if it has that method.</summary>
 		internal static void Invoke(Component c, string method)
@@ -346,7 +326,6 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
 	public sealed class Coroutine : YieldInstruction
 	{
