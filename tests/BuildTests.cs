@@ -369,7 +369,7 @@ public class BuildTests
 		var npc = Go("villager", null, typeof(MeshRenderer), typeof(Rigidbody), typeof(npcbehavior));
 		Assets(npc.GetComponent<npcbehavior>());
 		var talk = Go("talk", npc.transform, typeof(SphereCollider), typeof(Rigidbody), typeof(npctalk)).GetComponent<npctalk>();
-		talk.line1 = "Hi"; talk.line2 = "Bye";
+		talk.line1 = "Welcome"; talk.line2 = "Bye";
 		EngineHost.Run(3);
 		Assert.NotEqual(0f, Math.Abs(npc.transform.position.x) + Math.Abs(npc.transform.position.z));
 
@@ -377,20 +377,23 @@ public class BuildTests
 		var touch = new Touch { position = new Vector2(600, 100) };
 		EngineHost.Touches.Add(touch);
 		talk.SendMessage("OnTriggerStay", Col(player));
-		EngineHost.Run(0.3f);
+		EngineHost.Run(0.1f);
 		Assert.True(bg.GetComponent<GUITexture>().enabled);
-		Assert.Equal(new[] { "Hi", "Bye", null, null }, lines.Select(l => l.text));
 		Assert.Equal(Vector3.zero, npc.GetComponent<Rigidbody>().velocity);
 		Assert.Equal("idleRight", Tex(npc));
 
+		// Held, the touch toggles nothing; lifted and touched again, it closes the box mid-line.
 		talk.SendMessage("OnTriggerStay", Col(player));
 		Assert.True(bg.GetComponent<GUITexture>().enabled);
-		EngineHost.Touches.Clear();
-		talk.SendMessage("OnTriggerStay", Col(player));
-		EngineHost.Touches.Add(touch);
-		talk.SendMessage("OnTriggerStay", Col(player));
+		Action retouch = () => { EngineHost.Touches.Clear(); talk.SendMessage("OnTriggerStay", Col(player)); EngineHost.Touches.Add(touch); talk.SendMessage("OnTriggerStay", Col(player)); };
+		retouch();
 		Assert.False(bg.GetComponent<GUITexture>().enabled);
+		EngineHost.Run(0.3f);
 		Assert.All(lines, l => Assert.True(string.IsNullOrEmpty(l.text)));
+		// Reopened, each line is typed once.
+		retouch();
+		EngineHost.Run(1f);
+		Assert.Equal(new[] { "Welcome", "Bye", null, null }, lines.Select(l => l.text));
 	}
 
 	// J37

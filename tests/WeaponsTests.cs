@@ -30,6 +30,7 @@ public class WeaponsTests
 		gun.Money = 200; gun.Name = "TB_01"; gun.ReWait = 1; gun.Spacing = 0.1f; gun.Repel = 3; gun.Type = 1;
 		gun.weaponDamage = new Vector4(4, 2, 3, 100); gun.MagazineNumber = new Vector4(2, 1, 3, 60);
 		gun.Gun2_Fire = new AudioClip(); gun.Gun2_Replace = new AudioClip(); gun.Bullet = "MS9"; gun.BulletSpeed = 20;
+		gun.transform.position = new Vector3(0.3f, 0, 0);
 		var range = new GameObject("Range");
 		range.transform.parent = gun.transform;
 		range.AddComponent<BoxCollider>(); range.AddComponent<_04_DetectionRange>();
@@ -37,14 +38,14 @@ public class WeaponsTests
 	}
 
 	// The hero as the floor scenes hold it, with the saved weapons and stats, the HUD and the pool.
-	static GameObject Player()
+	static GameObject Player(Vector3 at = default(Vector3))
 	{
 		Weapons();
 		ObjectPoolTests.Pool();
 		foreach (string n in new[] { "T0702", "T0704", "T0711" }) ObjectPoolTests.Prefab<MeshRenderer>(n);
 		for (int i = 1; i <= 8; i++) EngineHost.RegisterResource("attackright" + i, new Texture { name = "attackright" + i });
 		new GameObject("NGUI").AddComponent<Hud>();
-		var p = new GameObject("Player"); p.tag = "Player";
+		var p = new GameObject("Player"); p.tag = "Player"; p.transform.position = at;
 		p.AddComponent<Rigidbody>(); p.AddComponent<MeshRenderer>(); p.AddComponent<AudioSource>();
 		var s = p.AddComponent<_00_EasySave>().settings;
 		Save(s, "TA_01", "Knife"); Save(s, "TB_01", "Gun"); Save(s, 5f, "Speed"); Save(s, 2f, "Rollnu");
@@ -122,22 +123,31 @@ public class WeaponsTests
 	[Fact]
 	public void GunShootsTheEnemyItsRangeReported()
 	{
-		Player();
+		Player(new Vector3(10, 0, 0));
 		EngineHost.KeyDown("k"); EngineHost.Run(0.12f);
 		var g = Object.FindObjectOfType<_04_Gun>();
 		var range = g.transform.GetChild(0).gameObject;
-		var enemy = ObjectPoolTests.Body(new Vector3(0, 0.5f, 6));
+		var enemy = ObjectPoolTests.Body(new Vector3(10, 0.5f, 6));
 		range.SendMessage("OnTriggerEnter", enemy);
 		Assert.False(range.activeSelf);
 		EngineHost.Run(0.16f);
 		Assert.True(range.activeSelf);
 		var shots = Object.FindObjectsOfType<_04_Bullet3>();
 		Assert.Equal(2, shots.Length);
-		Assert.True(shots[0].transform.position.x > 1);
+		Assert.True(shots[0].transform.position.x > 11);
 		Assert.True(shots[1].transform.position.z > 0.5f);
-		Assert.Equal(0, shots[1].transform.position.x, 2);
+		Assert.Equal(10, shots[1].transform.position.x, 2);
 		shots[1].SendMessage("OnTriggerEnter", enemy);
 		Assert.Equal(new Vector2(6, 3), enemy.GetComponent<ObjectPoolTests.Hit>().got[0]);
+		// Dead (MonsterAI turns its collider off) or back in the pool, the enemy is aimed at no more: the shot flies along the facing.
+		enemy.enabled = false;
+		EngineHost.Run(0.1f);
+		var third = Object.FindObjectsOfType<_04_Bullet3>().Single(b => b != shots[0]);
+		Assert.True(third.transform.position.x > 10.5f);
+		Assert.Equal(0, third.transform.position.z, 2);
+		enemy.enabled = true; range.SendMessage("OnTriggerEnter", enemy); enemy.gameObject.SetActive(false);
+		EngineHost.KeyUp("k"); EngineHost.Run(1.1f); EngineHost.KeyDown("k"); EngineHost.Run(0.05f);
+		Assert.Equal(0, Object.FindObjectsOfType<_04_Bullet3>().Single(b => b != shots[0] && b != third).transform.position.z, 2);
 	}
 
 	// A shop panel with its NGUI widgets.

@@ -148,6 +148,7 @@ public class talkmanager : MonoBehaviour
 	/// Reopens all four lines so the next lineOne call is accepted.
 	/// </summary>
 	public virtual void clearStrings (){
+		StopAllCoroutines();
 		line1GUI.GetComponent<GUIText>().text = null;
 		line2GUI.GetComponent<GUIText>().text = null;
 		line3GUI.GetComponent<GUIText>().text = null;
