@@ -19,6 +19,8 @@ public static class Program
 		prefabs.SetActive(false);
 		Object.DontDestroyOnLoad(prefabs);
 		Prefabs();
+		// The online server's settings item class, which the login reads.
+		ArcaletServer.SetItemClass("YOUR-SERVER-SETTINGS-GUID", "OnlineCheck", "true", "Announcement", "2.4", "Full-Advertising", "7");
 		// The boot scene: one object with the save settings and the loader.
 		var boot = new GameObject("Loader");
 		boot.AddComponent<_00_EasySave>();
@@ -150,6 +152,7 @@ public static class Program
 				permanent.AddComponent<_00_EasySave>();
 				permanent.AddComponent<PersistentObject>();
 				permanent.AddComponent<AdService>();
+				permanent.AddComponent<Sample_GetAccount>();
 			}
 			Add<AudioSource>("PlaySound");
 			var ngui = new GameObject("NGUI");

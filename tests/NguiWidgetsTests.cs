@@ -54,17 +54,26 @@ public class NguiWidgetsTests
 	public void LanguagePopupShowsSavedLabelThenSavesChoice()
 	{
 		EngineHost.Reset();
-		PlayerPrefs.SetString("Language", "Japanese");
+		// A label saved as it is: Start shows it unchanged, and were that saved, "German" would be.
+		PlayerPrefs.SetString("Language", "Deutsch");
+		UIPopupList popup = LanguagePopup();
+		Assert.Equal("Deutsch", popup.value);
+		Assert.Equal("Deutsch", PlayerPrefs.GetString("Language"));
+		popup.value = "日本语";
+		Assert.Equal("Japanese", PlayerPrefs.GetString("Language"));
+		EngineHost.Restart();
+		Assert.Equal("日本语", LanguagePopup().value);
+	}
+
+	static UIPopupList LanguagePopup()
+	{
 		GameObject go = new GameObject("NG_Language");
 		UIPopupList popup = go.AddComponent<UIPopupList>();
 		popup.eventReceiver = go;
 		popup.functionName = "GETLanguageFilters";
 		go.AddComponent<LanguageFilters>().PopupList = popup;
 		EngineHost.Step();
-		Assert.Equal("日本语", popup.value);
-		Assert.Equal("Japanese", PlayerPrefs.GetString("Language"));
-		popup.value = "Deutsch";
-		Assert.Equal("German", PlayerPrefs.GetString("Language"));
+		return popup;
 	}
 
 	class Heard : MonoBehaviour

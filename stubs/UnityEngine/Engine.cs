@@ -26,8 +26,12 @@ namespace UnityEngine
 		public static Action<string> SceneLoaded;
 		public static SystemLanguage SystemLanguage { set { Application.systemLanguage = value; } }
 
-		/// <summary>A new run: no objects, resources, input, prefs or time; a fresh persistentDataPath.</summary>
-		public static void Reset()
+		/// <summary>A new run: no objects, resources, input, prefs or time; a fresh persistentDataPath, and the one
+		/// the last Reset made is removed.</summary>
+		public static void Reset() { Reset(null); }
+
+		static string made;
+		static void Reset(string keep)
 		{
 			foreach (GameObject g in GameObject.all.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			GameObject.all.Clear();
@@ -38,19 +42,17 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = 0.02f; Time.timeScale = 1; Time.frameCount = 0;
 			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
 			GUI.skin = new GUISkin();
-			string dir = Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			Application.persistentDataPath = dir;
+			if (keep == null && made != null && Directory.Exists(made)) Directory.Delete(made, true);
+			made = keep ?? Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(made);
+			Application.persistentDataPath = made;
 		}
 
 		/// <summary>A later start of the same install: objects go, the saved prefs and files stay.</summary>
 		public static void Restart()
 		{
-			string dir = Application.persistentDataPath;
 			PlayerPrefs.SaveIfChanged();
-			Reset();
-			Directory.Delete(Application.persistentDataPath, true);
-			Application.persistentDataPath = dir;
+			Reset(Application.persistentDataPath);
 		}
 
 		public static void RegisterResource(string path, Object obj) { resources[path] = obj; }
