@@ -30,7 +30,6 @@ namespace UnityEngine
 		/// the last Reset made is removed.</summary>
 		public static void Reset() { Reset(null); }
 
-		static string made;
 		static void Reset(string keep)
 		{
 			foreach (GameObject g in GameObject.all.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
@@ -42,10 +41,10 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = 0; Time.deltaTime = 0.02f; Time.timeScale = 1; Time.frameCount = 0;
 			Application.loadedLevelName = ""; Application.systemLanguage = SystemLanguage.English; Application.targetFrameRate = -1;
 			GUI.skin = new GUISkin();
-			if (keep == null && made != null && Directory.Exists(made)) Directory.Delete(made, true);
-			made = keep ?? Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(made);
-			Application.persistentDataPath = made;
+			if (keep == null && Directory.Exists(Application.persistentDataPath)) Directory.Delete(Application.persistentDataPath, true);
+			string dir = keep ?? Path.Combine(Path.GetTempPath(), "engine-host-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			Application.persistentDataPath = dir;
 		}
 
 		/// <summary>A later start of the same install: objects go, the saved prefs and files stay.</summary>
