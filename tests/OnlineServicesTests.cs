@@ -71,6 +71,15 @@ public class OnlineServicesTests
 		Restart(g);
 		Assert.Single(ArcaletServer.Users);
 		Assert.Equal("props x;money/300;", ngui.got.Last());
+
+		// Retries that log in but cannot read the settings: each closes the one before it.
+		ArcaletServer.ItemClasses.Remove(Settings);
+		ArcaletServer.PushState(900);
+		EngineHost.Run(20.5f);
+		ngui.got.Clear();
+		ArcaletServer.PushState(900);
+		EngineHost.Run(0.1f);
+		Assert.Equal(new[] { "state 2" }, ngui.got);
 	}
 
 	[Fact]

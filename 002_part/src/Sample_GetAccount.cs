@@ -164,6 +164,8 @@ public class Sample_GetAccount : MonoBehaviour
     void ArcaletLaunch(string username, string password)
     {
         Account = username; Password = password;
+        // A retry closes the session it replaces.
+        if (ag != null) ag.Dispose();
 
         ag = new ArcaletGame(username, password, gguid, sguid, certificate);
         ag.onPrivateMessageIn += PrivateMessageIn;
