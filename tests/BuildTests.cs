@@ -373,9 +373,11 @@ public class BuildTests
 		EngineHost.Run(3);
 		Assert.NotEqual(0f, Math.Abs(npc.transform.position.x) + Math.Abs(npc.transform.position.z));
 
-		player.transform.position = npc.transform.position + new Vector3(3, 0, 0);
+		// Far to the right and a little below, with a wall in the trigger too, processed first.
+		player.transform.position = npc.transform.position + new Vector3(3, 0, -1);
 		var touch = new Touch { position = new Vector2(600, 100) };
 		EngineHost.Touches.Add(touch);
+		talk.SendMessage("OnTriggerStay", Col(Go("wall", null, typeof(BoxCollider))));
 		talk.SendMessage("OnTriggerStay", Col(player));
 		EngineHost.Run(0.1f);
 		Assert.True(bg.GetComponent<GUITexture>().enabled);

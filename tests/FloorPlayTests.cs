@@ -244,6 +244,12 @@ public class FloorPlayTests
 		Assert.True(Count("Money(Clone)") >= 1);
 		EngineHost.Run(10f);
 		Assert.False(m.gameObject.activeSelf);
+		// Back from the pool on a higher floor, its melee hits with that floor's attack.
+		z.SendMessage("GetLevelLevel", 60); z.SendMessage("GetStudentsblame", "M001");
+		Assert.Same(m, Monsters().Single());
+		for (int i = 0; i < 300 && !atk.activeSelf; i++) EngineHost.Step();
+		atk.SendMessage("OnTriggerEnter", p.GetComponent<Collider>());
+		Assert.Equal((16 + 19.5f) / 140f, Alpha(), 3); // attack 10 + 95% at level 60
 	}
 
 	[Fact] // J29

@@ -110,6 +110,10 @@ public class MenuItemsTests
 		foreach (var i in new[] { key, potion, potion, gem }) i.OnTriggerStay(p);
 		Assert.False(key.gameObject.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetFloat("key"));
+		Assert.Equal(2, PlayerPrefs.GetFloat("potion")); // a held touch buys once
+		var held = EngineHost.Touches[0];
+		EngineHost.Touches.Clear(); potion.OnTriggerStay(p);
+		EngineHost.Touches.Add(held); potion.OnTriggerStay(p);
 		Assert.Equal(4, PlayerPrefs.GetFloat("potion"));
 		Assert.True(gem.gameObject.activeSelf);
 		PlayerPrefs.SetFloat("gem", 1); // bought elsewhere

@@ -96,6 +96,12 @@ public class WeaponsTests
 		Assert.Equal(Vector3.zero, rb.velocity);
 		EngineHost.Run(0.26f);
 		Assert.Equal(new Vector3(5, 0, 0), rb.velocity);
+		// Turned left, then held down-left, the hero keeps facing left: the sword strikes there.
+		EngineHost.KeyUp("d"); EngineHost.KeyDown("a"); EngineHost.Step();
+		EngineHost.KeyDown("s"); EngineHost.Run(0.1f); EngineHost.KeyUp("a"); EngineHost.KeyUp("s");
+		Press("j");
+		var at = rb.GetComponentInChildren<_04_sword>().transform.localPosition;
+		Assert.Equal(new Vector2(1.375f, -0.313f), new Vector2(at.x, at.y));
 	}
 
 	[Fact]
@@ -118,6 +124,13 @@ public class WeaponsTests
 		// The next strike plays the sheet's other half.
 		Press("j"); EngineHost.Run(0.2f);
 		Assert.Equal("R7", s.GetComponent<Renderer>().material.mainTexture.name);
+		// A strike of another kind plays and ends too; held through the next strike, the
+		// quick-recovery slot spends one potion.
+		EngineHost.Run(0.2f); p.GetComponent<playeranimation>().strike(2); EngineHost.Run(0.4f);
+		PlayerPrefs.SetFloat("slotSet", 4); PlayerPrefs.SetFloat("potion", 3);
+		EngineHost.KeyDown("j"); EngineHost.Run(0.14f); EngineHost.KeyUp("j");
+		Assert.Equal("R2", s.GetComponent<Renderer>().material.mainTexture.name);
+		Assert.Equal(2f, PlayerPrefs.GetFloat("potion"));
 	}
 
 	[Fact]

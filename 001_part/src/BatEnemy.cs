@@ -143,7 +143,9 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 			// Bar width in pixels scales with remaining health: a 100-wide texture at 30 of 60 HP
 			// gives 50.
 			int num = (int)(this.blood_red.width * this.HP / this.HPMAX);
-			this.Draw_Time += UnityEngine.Time.deltaTime * 1;
+			// OnGUI runs for layout and repaint events; the timer advances once a frame, on repaint.
+			if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint)
+				this.Draw_Time += UnityEngine.Time.deltaTime * 1;
 			if (this.Draw_Time >= 2)
 			{
 				this.Draw_Rotate = false;

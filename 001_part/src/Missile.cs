@@ -53,6 +53,8 @@ public class Missile : MonoBehaviour
                     }
                     else
                     {
+                        // The last frame shows as the flipbook ends.
+                        GetComponent<Renderer>().material.mainTexture = ExplTexture[(int)CCU];
                         GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
                         // 99 marks the flipbook as done, which stops this block from running
                         // again.

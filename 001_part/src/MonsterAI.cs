@@ -206,16 +206,17 @@ public class MonsterAI : MonoBehaviour {
 		GetComponent<Renderer>().material.mainTexture = ClimbsTexture[0];
 		HP = StrHPMAX;
 		AttackTimeN = 99;
-		// The attack child is looked up once and its damage sent only then; on later respawns the
-		// new StrAttack is not resent, because the lookup is skipped once the reference is set.
+		// The attack child is looked up once; on every respawn it is woken (an inactive object
+		// gets no message) to take the new StrAttack, which closes it again.
 		if (AttackCollider == null) {
 			foreach (Transform T_MA_TEMP in transform) {
 				if (T_MA_TEMP.name == "AttackCollider") {
 					AttackCollider = T_MA_TEMP.gameObject;
-					AttackCollider.SendMessage("GetAttack", StrAttack);
 				}
 			}
 		}
+		AttackCollider.active = true;
+		AttackCollider.SendMessage("GetAttack", StrAttack);
 		// AI 5 keeps its attack collider always on, so it hurts on contact instead of through an
 		// attack stage.
 		if (AI != 5) {
@@ -665,7 +666,9 @@ public class MonsterAI : MonoBehaviour {
 			V2_MA_TEMP = new Vector2(V2_MA_TEMP.x, Screen.height - V2_MA_TEMP.y);
 			Vector2 V2_MA_TEMP_BLOD_BLACK = GUI.skin.label.CalcSize(new GUIContent(blood_black));
 			int INT_MA_TEMP_BLOOD_red_width = (int)(blood_red.width * HP / StrHPMAX);
-			Draw_Time += Time.deltaTime * 1;
+			// OnGUI runs for layout and repaint events; the timer advances once a frame, on repaint.
+			if (Event.current.type == EventType.Repaint)
+				Draw_Time += Time.deltaTime * 1;
 			if (Draw_Time >= 2) {
 				Draw_Rotate = false;
 				Draw_Time = 0;

@@ -53,7 +53,7 @@ public class inventory : MonoBehaviour {
 
 			// HitTest is run against the mouse position even for touches, relying on the first
 			// touch also moving the mouse position.
-			if(guiSelect.HitTest(Input.mousePosition) != null)
+			if(guiSelect != null && guiSelect.HitTest(Input.mousePosition) != null)
 			{
 				makeSelection(guiSelect.HitTest(Input.mousePosition).name);
 			}
@@ -64,7 +64,7 @@ public class inventory : MonoBehaviour {
 		}
 
 		// Camera.main may have changed since OnEnable, so the layer is looked up again; this comes
-		// after the hit test, so a missing layer fails above first.
+		// after the hit test, which skips a missing layer.
 		if(guiSelect == null)
 		{
 			guiSelect = (Camera.main.GetComponent(typeof(GUILayer)) as GUILayer);

@@ -10,6 +10,9 @@ public partial class itemforpurchase : MonoBehaviour {
 
 	public GameObject priceText;
 	
+	// A held touch buys once; it clears only when no finger is down.
+	bool touching;
+	
 	public virtual void Update ()
 	{
 		// Pressing e reruns Start on every item.
@@ -33,8 +36,9 @@ public partial class itemforpurchase : MonoBehaviour {
 					{
 						if(touch.position.y < Screen.height/3*2)
 						{
-							if(other.name == "Player")
+							if(other.name == "Player" && !touching)
 							{
+								touching = true;
 								// Price is only compared here; the money itself is taken by
 								// whatever on the player handles itemPrice.
 								if(PlayerPrefs.GetFloat("money") >= price)
@@ -50,9 +54,8 @@ public partial class itemforpurchase : MonoBehaviour {
 									}
 									else
 									{
-										// Repeat items add quantity and stay active; while the
-										// touch is held, OnTriggerStay runs every physics step, so
-										// a purchase repeats each step.
+										// Repeat items add quantity and stay active; another
+										// purchase needs the touch lifted and made again.
 										PlayerPrefs.SetFloat(itemId, (PlayerPrefs.GetFloat(itemId) + quantity));
 										other.BroadcastMessage("itemPrice", price, SendMessageOptions.DontRequireReceiver);
 										other.BroadcastMessage("inventoryFix", SendMessageOptions.DontRequireReceiver);
@@ -64,5 +67,7 @@ public partial class itemforpurchase : MonoBehaviour {
 				}
 			}
 		}
+		else
+			touching = false;
 	}
 }

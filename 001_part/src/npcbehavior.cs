@@ -271,19 +271,19 @@ public virtual void OnCollisionEnter(Collision other) {
 		float distanceZ = target.transform.position.z - transform.position.z;
 		
 		//左
-		if(distanceX < -0.5f && distanceX<distanceZ)
+		if(distanceX < -0.5f && Mathf.Abs(distanceX)>Mathf.Abs(distanceZ))
 			direction = 2;
 		
 		//右
-		if(distanceX > 0.5f && distanceX > distanceZ)
+		if(distanceX > 0.5f && Mathf.Abs(distanceX) > Mathf.Abs(distanceZ))
 			direction = 1;
 		
 		//下
-		if(distanceZ < -0.5f && distanceZ<distanceX)
+		if(distanceZ < -0.5f && Mathf.Abs(distanceZ)>Mathf.Abs(distanceX))
 			direction = 4;
 		
 		//上
-		if(distanceZ > 0.5f && distanceZ>distanceX)
+		if(distanceZ > 0.5f && Mathf.Abs(distanceZ)>Mathf.Abs(distanceX))
 			direction = 3;
 	}
 	

@@ -47,11 +47,10 @@ public class npctalk : MonoBehaviour {
 							//只要被觸碰對話就會開始
 							if(!touching){
 								
-								touching = true;
-								
 								//只要是玩家觸發
 								if(other.name == "Player"){
 									
+									touching = true;
 									//這邊要存取背包的東西看他是否有出現或開啟
 									//沒有的話就會去存取NPC方向的東西
 									inv = GameObject.Find ("GUI/inventory");

@@ -862,14 +862,13 @@ public class playeranimation : MonoBehaviour
             //Reset
             counterTime = 0;
 
+            //pour gestion d'attaque
+            attacking = true;
+
             // If the strike is complete
             if (SK == 1)
             {
-                //pour gestion d'attaque
-                attacking = true;
-
-                // The stage changes only when SK is 1. Any other value starts the sword sequence
-                // but leaves attacking as it was.
+                // The stage changes only when SK is 1. Any other value replays the current stage.
                 if (attackStage == 1)
                     attackStage = 2;
                 else

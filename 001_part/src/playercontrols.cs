@@ -16,6 +16,7 @@ public class playercontrols : MonoBehaviour {
 	bool BackSprint;
 	bool MobileDecreasing;
 	float MobileDecreasingTime;
+	float BackSprintTime;
 	Vector2 joystickspeed;
 	float Speed;
 	GameObject Guns;
@@ -60,12 +61,11 @@ public class playercontrols : MonoBehaviour {
 				}
 			}
 			if(BackSprint == true) {
-				// BackSprint shares MobileDecreasingTime with the attack slowdown, so both running
-				// at once end each other's timing early.
-				MobileDecreasingTime += Time.deltaTime * 1;
-				if(MobileDecreasingTime >= 0.5f) {
+				// Knock-back keeps its own timer, apart from the attack slowdown's.
+				BackSprintTime += Time.deltaTime * 1;
+				if(BackSprintTime >= 0.5f) {
 					BackSprint = false;
-					MobileDecreasingTime = 0;
+					BackSprintTime = 0;
 				}
 			}
 			// 键盘控制方向
@@ -231,26 +231,26 @@ public class playercontrols : MonoBehaviour {
 		if(!MobileDecreasing) {
 			// Cardinal directions need the other axis to be at most 0.05, so a slight diagonal
 			// still counts as straight.
-			if(direction8 != 1 && joystickspeed.x > 0.1f && joystickspeed.y <= 0.05f) {               
+			if(direction8 != 1 && joystickspeed.x > 0.1f && Mathf.Abs(joystickspeed.y) <= 0.05f) {               
 				direction = 1;
 				direction8 = direction;
 				weaponScript.getDir(direction);
 				animatorScript.getDir(direction8, direction);
 			}
-			if(direction8 != 2 && joystickspeed.x < -0.1f && joystickspeed.y <= 0.05f) {
+			if(direction8 != 2 && joystickspeed.x < -0.1f && Mathf.Abs(joystickspeed.y) <= 0.05f) {
 				direction = 2;
 				direction8 = direction;
 				weaponScript.getDir(direction);
 				animatorScript.getDir(direction8, direction);
 			}
 			
-			if(direction8 != 3 && joystickspeed.y > 0.1f && joystickspeed.x <= 0.05f) {
+			if(direction8 != 3 && joystickspeed.y > 0.1f && Mathf.Abs(joystickspeed.x) <= 0.05f) {
 				direction = 3;
 				direction8 = direction;
 				weaponScript.getDir(direction);
 				animatorScript.getDir(direction8, direction);
 			}
-			if(direction8 != 4 && joystickspeed.y < -0.1f && joystickspeed.x <= 0.05f) {
+			if(direction8 != 4 && joystickspeed.y < -0.1f && Mathf.Abs(joystickspeed.x) <= 0.05f) {
 				direction = 4;
 				direction8 = direction;
 				weaponScript.getDir(direction);

@@ -280,6 +280,7 @@ public class playerweapons : MonoBehaviour
 	}//getDir
 	
 	public virtual void strike(int Sk) {
+		bool wasAttacking = attacking;
 		attacking = true;
 		if(Sk==1)
 		{
@@ -297,8 +298,8 @@ public class playerweapons : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(Gun2_Fire);
 		}
 		
-//////////快速恢復
-		if(PlayerPrefs.GetFloat("slotSet") == 4)
+//////////快速恢復 (a held sword spends one per strike, not one per frame)
+		if(PlayerPrefs.GetFloat("slotSet") == 4 && !(Sk == 1 && wasAttacking))
 		{
 			if(PlayerPrefs.GetFloat("potion") > 0)
 			{
@@ -320,22 +321,22 @@ public class playerweapons : MonoBehaviour
 		{
 		// Each direction uses fixed local offsets and rotations. The sword is parented to the
 		// player, so these follow the player's facing.
-		curWeapon.transform.localPosition = new Vector3(-1.2f, 0.435f, transform.position.z);//設定武器座標
+		curWeapon.transform.localPosition = new Vector3(-1.2f, 0.435f, 0);//設定武器座標
 		curWeapon.transform.localRotation = Quaternion.Euler(3.9f, -5.8f, -143);				//設定武器角度
 		}
 		if(direction == 2)//左邊攻擊
 		{
-		curWeapon.transform.localPosition = new Vector3(1.375f, -0.313f, transform.position.z);//設定武器座標
+		curWeapon.transform.localPosition = new Vector3(1.375f, -0.313f, 0);//設定武器座標
 		curWeapon.transform.localRotation = Quaternion.Euler(0, 0, 90);			//設定武器角度
 		}
 		if(direction == 3)//上面攻擊
 		{
-		curWeapon.transform.localPosition = new Vector3(-0.4375f, 0.625f, transform.position.z);//設定武器座標
+		curWeapon.transform.localPosition = new Vector3(-0.4375f, 0.625f, 0);//設定武器座標
 		curWeapon.transform.localRotation = Quaternion.Euler(0, 0, 180);		//設定武器角度
 		}
 		if(direction == 4)//下面攻擊
 		{
-		curWeapon.transform.localPosition = new Vector3(0.5f, -1.375f, transform.position.z);//設定武器座標
+		curWeapon.transform.localPosition = new Vector3(0.5f, -1.375f, 0);//設定武器座標
 		curWeapon.transform.localRotation = Quaternion.Euler(0, 0, 0);//設定武器角度
 		}
 	}

@@ -208,6 +208,11 @@ namespace UnityEngine
 		public static bool Button(Rect r, Texture image, string style) { Record("Button texture " + (image == null ? "" : image.name), r); return Pressed(r); }
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	/// <summary>The GUI event OnGUI handles: the stand-in calls OnGUI once a frame, as the repaint.</summary>
+	public class Event { public static Event current = new Event(); public EventType type = EventType.Repaint; }
+
 	public static class Gizmos
 	{
 		public static Color color;
