@@ -242,6 +242,8 @@ public class FloorPlayTests
 		m.takeDamage(new Vector2(1, 0));
 		Assert.Equal(1, Load<int>("AllKill"));
 		Assert.True(Count("Money(Clone)") >= 1);
+		EngineHost.Run(0.3f); // killed in the pause after its attack, it plays its death once
+		Assert.Same(m.DeathTexture[1], m.GetComponent<Renderer>().material.mainTexture);
 		EngineHost.Run(10f);
 		Assert.False(m.gameObject.activeSelf);
 		// Back from the pool on a higher floor, its melee hits with that floor's attack.

@@ -112,6 +112,7 @@ public class ObjectPoolTests
 		pool.PL_Bullet("MS01", Vector3.zero, Vector3.zero, Vector4.zero, c.gameObject);
 		Assert.Same(c, Object.FindObjectOfType<Missile>());
 		Assert.Same(m.ExplTexture[0], c.GetComponent<Renderer>().material.mainTexture);
+		Assert.Equal(Vector3.one, box.size); // it flies at its own size, not the last blast's
 		EngineHost.Run(1.1f);
 		Assert.False(c.gameObject.activeSelf);
 	}

@@ -21,6 +21,7 @@ public class Missile : MonoBehaviour
     Vector3 targetPos; float CCU = 1;
     GamePool gamePool; bool isGround; float gamePoolTime; bool gamePoolSwitch; float counter;
     BoxCollider box_collider;
+    Vector3 flightSize;
 
     public virtual void Start() { }
 
@@ -113,6 +114,9 @@ public class Missile : MonoBehaviour
         GetComponent<Renderer>().material.mainTexture = ExplTexture[0];
         // The collider must be a BoxCollider; its size becomes the blast area.
         box_collider = (BoxCollider)transform.GetComponent<Collider>();
+        // A reused missile flies at its first size again, not at the last blast's.
+        if (flightSize == Vector3.zero) flightSize = box_collider.size;
+        box_collider.size = flightSize;
         transform.GetComponent<Collider>().enabled = true;
         gamePoolSwitch = false; gamePoolTime = 0;
         Explosion = false; RepeatedTime = 0; counter = 0; CCU = 1;

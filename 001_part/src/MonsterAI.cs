@@ -352,11 +352,11 @@ public class MonsterAI : MonoBehaviour {
 				counter += Time.deltaTime * 6;
 			}
 			// Stage 99 is a short pause after an attack; after 0.25 s the monster returns to
-			// walking.
+			// walking, unless it was killed in the pause.
 			if (DelayEndSwitch == BAA_S) {
 				DelayEnd += Time.deltaTime * 1;
 				if (DelayEnd >= 0.25f) {
-					Stage = 0;
+					if (Stage == 99) Stage = 0;
 					DelayEnd = 0;
 					DelayEndSwitch = false;
 				}
