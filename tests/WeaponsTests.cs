@@ -96,8 +96,11 @@ public class WeaponsTests
 		Assert.Equal(Vector3.zero, rb.velocity);
 		EngineHost.Run(0.26f);
 		Assert.Equal(new Vector3(5, 0, 0), rb.velocity);
+		// A key let go during a knock-back stops the hero once it ends.
+		rb.SendMessage("GetBackSprint"); EngineHost.KeyUp("d"); EngineHost.Run(0.6f);
+		Assert.Equal(Vector3.zero, rb.velocity);
 		// Turned left, then held down-left, the hero keeps facing left: the sword strikes there.
-		EngineHost.KeyUp("d"); EngineHost.KeyDown("a"); EngineHost.Step();
+		EngineHost.KeyDown("a"); EngineHost.Step();
 		EngineHost.KeyDown("s"); EngineHost.Run(0.1f); EngineHost.KeyUp("a"); EngineHost.KeyUp("s");
 		Press("j");
 		var at = rb.GetComponentInChildren<_04_sword>().transform.localPosition;
@@ -111,6 +114,7 @@ public class WeaponsTests
 		Press("j");
 		var s = p.GetComponentInChildren<_04_sword>();
 		Assert.True(s.GetComponent<Collider>().enabled);
+		Assert.Equal(new Vector3(-1.2f, 0.435f, 0), s.transform.localPosition); // facing right from the start
 		Assert.Equal(new[] { sword.Sound }, p.GetComponent<AudioSource>().played);
 		var enemy = ObjectPoolTests.Body(Vector3.zero);
 		s.SendMessage("OnTriggerEnter", enemy);

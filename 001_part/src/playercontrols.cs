@@ -36,6 +36,15 @@ public class playercontrols : MonoBehaviour {
 		distBoost = speed / .05f;
 	}
 	void Update() {
+		// 停止时归零 (first, so a key let go during a stun, knock-back or talk is not missed)
+		if(Input.GetKeyUp("a") || Input.GetKeyUp("d") || Input.GetKeyUp("left") || Input.GetKeyUp("right")) {
+			joystickspeed.x = 0;
+
+		}
+		if(Input.GetKeyUp("w") || Input.GetKeyUp("s") || Input.GetKeyUp("up") || Input.GetKeyUp("down")) {
+			joystickspeed.y = 0;
+
+		}
 		// Paralysis freezes all movement and rolling below until ParalysisTime seconds have
 		// passed, then resets its counter.
 		if(ParalysisSwitch == true) {
@@ -98,15 +107,6 @@ public class playercontrols : MonoBehaviour {
 					// Only the letter keys refresh facing; arrow keys move the hero but leave the
 					// direction unchanged.
 					GetSpeed(joystickspeed);
-				}
-				// 停止时归零
-				if(Input.GetKeyUp("a") || Input.GetKeyUp("d") || Input.GetKeyUp("left") || Input.GetKeyUp("right")) {
-					joystickspeed.x = 0;
-
-				}
-				if(Input.GetKeyUp("w") || Input.GetKeyUp("s") || Input.GetKeyUp("up") || Input.GetKeyUp("down")) {
-					joystickspeed.y = 0;
-
 				}
 
 				// 按键方向

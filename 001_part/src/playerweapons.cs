@@ -11,7 +11,7 @@ public class playerweapons : MonoBehaviour
 	private AudioClip Gun2_Fire;
 	private AudioClip Gun2_Replace;
 	private bool attacking;
-	private int direction; 		//Direction of currently firing weapon
+	private int direction = 1; 		//Direction of currently firing weapon
 	private int Fardirection = 1;		//Direction of all weapon
 	private GameObject curWeapon;
 	private bool touching; 		//We are not currently touching anything
