@@ -65,7 +65,6 @@ public class BuildTests
 		return cam;
 	}
 
-	// J3
 	[Fact]
 	public void PersistentObjectSurvivesALevelLoad()
 	{
@@ -80,7 +79,6 @@ public class BuildTests
 		Assert.False(other);
 	}
 
-	// J11
 	[Fact]
 	public void ActiveCloseHidesItsObjectAndFindTrianglesLogsNonConvexTriggerMeshColliders()
 	{
@@ -98,7 +96,6 @@ public class BuildTests
 		Assert.True(panel.activeSelf);
 	}
 
-	// J21
 	static playerhealth Hearts(out GUITexture[] hearts)
 	{
 		var player = Permanent(typeof(MeshRenderer), typeof(Rigidbody), typeof(AudioSource), typeof(playerhealth));
@@ -163,7 +160,6 @@ public class BuildTests
 		Assert.Equal(0.3f, h.GetComponent<AudioSource>().volume);
 	}
 
-	// J30
 	[Fact]
 	public void SlimeWandersAnimatesTintsWhenHurtAndDropsAndExplodesAtZero()
 	{
@@ -214,7 +210,6 @@ public class BuildTests
 		Assert.Contains(Tex(st.gameObject), new[] { "right1", "idleRight", "right2" });
 	}
 
-	// J31
 	[Fact]
 	public void ArrowShooterFiresOncePerDrawAndTheArrowSticksDamagesOnceAndExpires()
 	{
@@ -248,7 +243,6 @@ public class BuildTests
 		Assert.False(a);
 	}
 
-	// J32
 	[Fact]
 	public void GemsAndHeartsScatterOnSpawnArePulledByANearPlayerAndScatterAgainOnReplay()
 	{
@@ -275,7 +269,6 @@ public class BuildTests
 		}
 	}
 
-	// J33
 	[Fact]
 	public void ChestPaysOutOnceToATouchWithThePlayerInsideAndStaysOpen()
 	{
@@ -310,7 +303,6 @@ public class BuildTests
 		Assert.Equal(0, Count("gem(Clone)"));
 	}
 
-	// J35
 	[Fact]
 	public void InventoryShowsSlotsByAmountAndMovesTheSelectionOverEmptySlots()
 	{
@@ -355,7 +347,6 @@ public class BuildTests
 		Assert.Equal(3, inv.GetComponent<AudioSource>().played.Count);
 	}
 
-	// J36
 	[Fact]
 	public void VillagerWandersAndATouchNearItStopsItFacesThePlayerAndTypesItsLines()
 	{
@@ -398,7 +389,6 @@ public class BuildTests
 		Assert.Equal(new[] { "Welcome", "Bye", null, null }, lines.Select(l => l.text));
 	}
 
-	// J37
 	[Fact]
 	public void DoorOpensAndClosesWithSoundAndTheExitFadesMovesThePlayerAndLoadsTheScene()
 	{
@@ -426,7 +416,6 @@ public class BuildTests
 		Near(new Vector3(4, 0, -7), player.transform.position);
 	}
 
-	// J38
 	[Fact]
 	public void FaderFadesInAndOnGameOverShowsTheDeathTextTwoSecondsThenLoadsPlayerhouse()
 	{
@@ -450,7 +439,6 @@ public class BuildTests
 		Assert.Equal("playerhouse", Application.loadedLevelName);
 	}
 
-	// J39
 	[Fact]
 	public void CameraZoomsInAndFollowsOutsideItsDeadZoneAndSetsongPlaysTheLevelsSong()
 	{
@@ -496,7 +484,6 @@ public class BuildTests
 		Assert.Equal(2, EngineHost.Logs.Count(l => l == "[scene] playerhouse"));
 	}
 
-	// J41
 	[Fact]
 	public void PulsingLightAndDarknessPinTheOverlayToTheScreenCornersAndPulseItsAlpha()
 	{
@@ -545,7 +532,6 @@ public class BuildTests
 		}
 	}
 
-	// J42
 	[Fact]
 	public void CloudDriftsFadesOutAndJumpsBackAndWaterScrollsItsTexture()
 	{
@@ -599,7 +585,6 @@ public class BuildTests
 		Assert.Equal("blacksmith1", Tex(smith));
 	}
 
-	// J43
 	[Fact]
 	public void FpsCounterDrawsAnOutlinedLabelUntilToggledAndScoreReporterLogsTheTotal()
 	{

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: a floor (C01) built as the scene holds it: the HUD on NGUI, Enemy, a pool, spawn zones,
+// A floor (C01) built as the scene holds it: the HUD on NGUI, Enemy, a pool, spawn zones,
 // the camera and the player with its scripts.
 public class FloorPlayTests
 {
@@ -98,7 +98,7 @@ public class FloorPlayTests
 	float Alpha() { return light.effectObjects[0].GetComponent<Renderer>().material.GetColor("_TintColor").a; }
 	static void Kill(MonsterAI m) { m.takeDamage(new Vector2(99999, 0)); }
 
-	[Fact] // J44
+	[Fact]
 	public void EnemyAI_EndsTheFloorWhenEveryZoneSpawnedAndWasCleared()
 	{
 		Save(4, "HighestLadder"); Save(4, "HighestLadderMAX");
@@ -136,7 +136,7 @@ public class FloorPlayTests
 		Assert.Equal(9, Load<int>("Highestkill"));
 	}
 
-	[Fact] // J12
+	[Fact]
 	public void HUD_ShowsFPSFloorRollReloadMagazineAndPauses()
 	{
 		Save(7, "HighestLadder");
@@ -164,7 +164,7 @@ public class FloorPlayTests
 		Assert.NotEqual(at, m.position);
 	}
 
-	[Fact] // J19
+	[Fact]
 	public void PlayerCurrency_CountsNearGemsAndSettlesIntoTheSave()
 	{
 		Floor(1); var p = Player();
@@ -186,7 +186,7 @@ public class FloorPlayTests
 		Assert.Equal("B01", Application.loadedLevelName);
 	}
 
-	[Fact] // J20, J24
+	[Fact]
 	public void PlayerHP_HurtsLightsKnocksBackAndDiesOnce()
 	{
 		Floor(1); var p = Player();
@@ -216,7 +216,7 @@ public class FloorPlayTests
 		Assert.Equal("B01", Application.loadedLevelName);
 	}
 
-	[Fact] // J22, J23
+	[Fact]
 	public void MonsterAI_SpawnsInTheZoneAtTheFloorLevelWalksAttacksAndDies()
 	{
 		Save(30, "HighestLadder");
@@ -254,7 +254,7 @@ public class FloorPlayTests
 		Assert.Equal((16 + 19.5f) / 140f, Alpha(), 3); // attack 10 + 95% at level 60
 	}
 
-	[Fact] // J29
+	[Fact]
 	public void BatEnemy_ChasesWhenNearHurtsOnTouchAndDropsAtZero()
 	{
 		Floor(1); var p = Player();
@@ -280,7 +280,7 @@ public class FloorPlayTests
 		Assert.Equal(1, Count("Heart(Clone)") + Count("Money(Clone)"));
 	}
 
-	[Fact] // J40
+	[Fact]
 	public void HealthLight_BuildsTheOverlayOnlyWhenZoomedInAndFadesWithHP()
 	{
 		Floor(1);

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static FloorPlayTests;
 
-// Issue 8: the menu (B01) built as the scene holds it, with the "Level_" and "PlayersTask_j" prefabs.
+// The menu (B01) built as the scene holds it, with the "Level_" and "PlayersTask_j" prefabs.
 public class MenuItemsTests
 {
 	class Banner : MonoBehaviour
@@ -41,7 +41,7 @@ public class MenuItemsTests
 
 	static string Label(Transform item) { return item.GetChild(0).GetComponent<UILabel>().text; }
 
-	[Fact] // J4
+	[Fact]
 	public void MenuStart_ListsFiftyLevelsDownFromTheHighestAndFramesTheCurrent()
 	{
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
@@ -63,7 +63,7 @@ public class MenuItemsTests
 		Assert.Equal("ad show ", banner.got);
 	}
 
-	[Fact] // J5
+	[Fact]
 	public void MenuActions_ALevelClickLoadsTheFloorAndMissionsPropsAndSoundWork()
 	{
 		PlayerPrefs.SetInt("StoryPrompt", 1);
@@ -88,7 +88,7 @@ public class MenuItemsTests
 		Assert.Equal("ad show hide item4 hide hide ", banner.got);
 	}
 
-	[Fact] // J34
+	[Fact]
 	public void ItemForPurchase_ShowsThePriceAndBuysOnATouchTheMoneyCovers()
 	{
 		PlayerPrefs.SetFloat("money", 50);

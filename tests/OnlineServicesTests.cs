@@ -51,7 +51,7 @@ public class OnlineServicesTests
 	static T Saved<T>(Sample_GetAccount g, string key) { return ES2.Load<T>(key, g.GetComponent<_00_EasySave>().settings); }
 
 	[Fact]
-	public void J13_GuestAccountLoginSettingsRetryAndPendingProps()
+	public void GuestAccountLoginSettingsRetryAndPendingProps()
 	{
 		Setup();
 		Sample_GetAccount g = Boot();
@@ -83,7 +83,7 @@ public class OnlineServicesTests
 	}
 
 	[Fact]
-	public void J13_NoOnlineWorkWhenPrefOffOrServerSaysFalse()
+	public void NoOnlineWorkWhenPrefOffOrServerSaysFalse()
 	{
 		Setup("false");
 		Boot(0);
@@ -95,7 +95,7 @@ public class OnlineServicesTests
 	}
 
 	[Fact]
-	public void J14_ItemsAccountUpgradeAndPrivateMessages()
+	public void ItemsAccountUpgradeAndPrivateMessages()
 	{
 		Setup();
 		ArcaletServer.SetItemClass(PlayerItem, "Props", "x;money/300;");
@@ -127,7 +127,7 @@ public class OnlineServicesTests
 	}
 
 	[Fact]
-	public void J14_ArenaSeedsThenHighscoreAndLeaderboard()
+	public void ArenaSeedsThenHighscoreAndLeaderboard()
 	{
 		Setup();
 		Sample_GetAccount g = Boot(0);
@@ -152,7 +152,7 @@ public class OnlineServicesTests
 	}
 
 	[Fact]
-	public void J15_ConnectButtonReachesToolboxAndEventsLog()
+	public void ConnectButtonReachesToolboxAndEventsLog()
 	{
 		EngineHost.Reset();
 		GameObject o = new GameObject("PlayWin");
