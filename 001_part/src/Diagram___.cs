@@ -34,10 +34,9 @@ public class MarkerFader : MonoBehaviour
             {
                 // Alpha rises by fadeSpeed per second; at 0.3 a swing of 0.1 takes about a third
                 // of a second.
-                var a = Markers[0].GetComponent<Renderer>().material.color.a + Time.deltaTime * fadeSpeed;
                 var b = Markers[0].GetComponent<Renderer>().material.color;
-                    b.a = (a);
-                Markers[0].GetComponent<Renderer>().material.color = (b);
+                b.a += Time.deltaTime * fadeSpeed;
+                Markers[0].GetComponent<Renderer>().material.color = b;
 
                 if (!(Markers[0].GetComponent<Renderer>().material.color.a < d01_Color.a)) d01_on = true;
             }
@@ -45,10 +44,9 @@ public class MarkerFader : MonoBehaviour
             // runs once.
             if (d01_on == true)
             {
-                var a = Markers[0].GetComponent<Renderer>().material.color.a - Time.deltaTime * fadeSpeed;
                 var b = Markers[0].GetComponent<Renderer>().material.color;
-                    b.a = (a);
-                Markers[0].GetComponent<Renderer>().material.color = (b);
+                b.a -= Time.deltaTime * fadeSpeed;
+                Markers[0].GetComponent<Renderer>().material.color = b;
 
                 // The lower bound is target alpha minus 0.1, e.g. 0.8 pulses between roughly 0.7
                 // and 0.8.
@@ -102,19 +100,17 @@ public class SelfFader : MonoBehaviour
         {
             if (!d01_on)
             {
-                var a = transform.GetComponent<Renderer>().material.color.a + Time.deltaTime * FadeSpeed;
                 var b = transform.GetComponent<Renderer>().material.color;
-                    b.a = (a);
-                transform.GetComponent<Renderer>().material.color = (b);
+                b.a += Time.deltaTime * FadeSpeed;
+                transform.GetComponent<Renderer>().material.color = b;
 
                 if (!(transform.GetComponent<Renderer>().material.color.a < d01_Color.a)) d01_on = true;
             }
             if (d01_on == true)
             {
-                var a = transform.GetComponent<Renderer>().material.color.a - Time.deltaTime * FadeSpeed;
                 var b = transform.GetComponent<Renderer>().material.color;
-                    b.a = (a);
-                transform.GetComponent<Renderer>().material.color = (b);
+                b.a -= Time.deltaTime * FadeSpeed;
+                transform.GetComponent<Renderer>().material.color = b;
 
                 // Falls until alpha is at most d01_Color.a - 0.1, then rises again.
                 if (!(transform.GetComponent<Renderer>().material.color.a > (d01_Color.a - 0.1f))) d01_on = false;

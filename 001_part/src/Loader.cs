@@ -154,7 +154,7 @@ public class loader : MonoBehaviour {
 		{
 			Debug.Log("執行初始化");
 			
-			PlayerPrefs.SetInt("Story",(1));
+			PlayerPrefs.SetInt("Story",1);
 			Application.LoadLevel("A01");
 		}else{//進入遊戲，並且告訴遊戲@我們是要從哪個地點開始
 			Debug.Log("loop bo1");

@@ -59,21 +59,15 @@ public class PulsingLight : MonoBehaviour {
 			// lasts about 0.33 s.
 			if(fadeSpeed != 0){//動畫開關
 				if (d01_on == false){
-					float x;
-					Color w;
-					x = d01_Bon[0].GetComponent<Renderer>().material.color.a + Time.deltaTime * fadeSpeed;
-					w = d01_Bon[0].GetComponent<Renderer>().material.color;
-					w.a = x;
+					Color w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a += Time.deltaTime * fadeSpeed;
 					d01_Bon[0].GetComponent<Renderer>().material.color = w;
 					if (d01_Bon[0].GetComponent<Renderer>().material.color.a >= d01_Color.a) d01_on = true;
 				}
 				// Not an else, so reaching the peak starts the fall in the same frame.
 				if (d01_on == true){
-					float x;
-					Color w;
-					x = d01_Bon[0].GetComponent<Renderer>().material.color.a - Time.deltaTime * fadeSpeed;
-					w = d01_Bon[0].GetComponent<Renderer>().material.color;
-					w.a = x;
+					Color w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a -= Time.deltaTime * fadeSpeed;
 					d01_Bon[0].GetComponent<Renderer>().material.color = w;
 					if (d01_Bon[0].GetComponent<Renderer>().material.color.a <= d01_Color.a - 0.1f) d01_on = false;
 						

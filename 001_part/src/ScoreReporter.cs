@@ -12,7 +12,7 @@ public class ScoreReporter : MonoBehaviour
 		for(int step = 0; step < periods; step++) {
 			total = (int)(total + (baseAmount + baseAmount * growthRate * step));
 		}
-		Debug.Log ((("需要" + total)) + "$");
+		Debug.Log ("需要" + total + "$");
 	}
 
 	public virtual void Main (){

@@ -7,7 +7,7 @@ public class WaterMovement : UnityEngine.MonoBehaviour
 	{
 		this.speed = 0.7f;
 		this.alpha = 0.5f;
-		this.waveScale = (float)3;
+		this.waveScale = 3f;
 	}
 	/// <summary>
 	/// The offset bounces between 0 and 15 (PingPong to 100, times 0.15), scrolling diagonally.
@@ -17,9 +17,8 @@ public class WaterMovement : UnityEngine.MonoBehaviour
 		float t = UnityEngine.Time.time;
 		float x = UnityEngine.Mathf.PingPong(t * this.speed, 100) * 0.15f;
 		this.gameObject.GetComponent<UnityEngine.Renderer>().material.mainTextureOffset = new UnityEngine.Vector2(x, x);
-		float a = this.alpha;
 		UnityEngine.Color color = this.gameObject.GetComponent<UnityEngine.Renderer>().material.color;
-		color.a = a;
+		color.a = this.alpha;
 		this.gameObject.GetComponent<UnityEngine.Renderer>().material.color = color;
 		this.gameObject.GetComponent<UnityEngine.Renderer>().material.mainTextureScale = new UnityEngine.Vector2(this.waveScale, this.waveScale);
 	}

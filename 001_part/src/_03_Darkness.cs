@@ -60,21 +60,15 @@ public class _03_Darkness : MonoBehaviour {
 			// takes about 0.33 s.
 			if(fadeSpeed != 0){//動畫開關
 				if (d01_on == false){
-					float x;
-					Color w;
-					x = d01_Bon[0].GetComponent<Renderer>().material.color.a + Time.deltaTime * fadeSpeed;
-					w = d01_Bon[0].GetComponent<Renderer>().material.color;
-					w.a = x;
+					Color w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a += Time.deltaTime * fadeSpeed;
 					d01_Bon[0].GetComponent<Renderer>().material.color = w;
 					if (d01_Bon[0].GetComponent<Renderer>().material.color.a >= d01_Color.a) d01_on = true;
 				}
 				// This is a separate if, so the frame that reaches the peak also starts falling.
 				if (d01_on == true){
-					float x;
-					Color w;
-					x = d01_Bon[0].GetComponent<Renderer>().material.color.a - Time.deltaTime * fadeSpeed;
-					w = d01_Bon[0].GetComponent<Renderer>().material.color;
-					w.a = x;
+					Color w = d01_Bon[0].GetComponent<Renderer>().material.color;
+					w.a -= Time.deltaTime * fadeSpeed;
 					d01_Bon[0].GetComponent<Renderer>().material.color = w;
 					if (d01_Bon[0].GetComponent<Renderer>().material.color.a <= d01_Color.a - 0.1f) d01_on = false;
 						

@@ -29,7 +29,6 @@ public class chest : MonoBehaviour {
 	}
 
 	public virtual IEnumerator OnTriggerStay (Collider other){
-		bool gameOn = true;
 		// Opening needs a touch in the right-middle quarter of the screen, below the top third,
 		// while the player is inside the trigger.
 		if (Input.touchCount >= 1) {
@@ -38,7 +37,7 @@ public class chest : MonoBehaviour {
 			if (tch.position.x < Screen.width / 4 * 3) {
 				if (tch.position.y < Screen.height / 3 * 2) {
 					if (other.name == "Player") {
-					if (canCollect == gameOn) {
+					if (canCollect) {
 						if (t1Quantity > 0) {
 							this.giveTreasureOne();
 						}

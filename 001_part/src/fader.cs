@@ -23,8 +23,7 @@ public class fader : MonoBehaviour {
 	}
 
 	public virtual void Update (){
-		bool gameOn = true;
-		if (fadeIn == gameOn) {
+		if (fadeIn) {
 			Color fadeColor = this.GetComponent<GUITexture>().color;
 			fadeColor.a = this.GetComponent<GUITexture>().color.a - Time.deltaTime / 1;
 			this.GetComponent<GUITexture>().color = fadeColor;
@@ -37,7 +36,7 @@ public class fader : MonoBehaviour {
 			}
 		}
 		// Fast fade keeps adding alpha until the scene change replaces this object.
-		if (fastFadeOut == gameOn) {
+		if (fastFadeOut) {
 			Color fadeColor = this.GetComponent<GUITexture>().color;
 			fadeColor.a = this.GetComponent<GUITexture>().color.a + Time.deltaTime * 1;
 			this.GetComponent<GUITexture>().color = fadeColor;
@@ -45,7 +44,7 @@ public class fader : MonoBehaviour {
 		}
 		// Game over fades to half opacity in about half a second, then resetGame shows the
 		// message.
-		if (gameOver == gameOn) {
+		if (gameOver) {
 			Color fadeColor = this.GetComponent<GUITexture>().color;
 			fadeColor.a = this.GetComponent<GUITexture>().color.a + Time.deltaTime;
 			this.GetComponent<GUITexture>().color = fadeColor;

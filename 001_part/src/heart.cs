@@ -16,9 +16,8 @@ public class heart : MonoBehaviour {
 	{
 		// Height is tied to depth so the heart sorts against other sprites: z of 0 gives y of 0.5,
 		// z of 10000 gives y of -0.5.
-		float temp = -transform.position.z/10000 + 0.5f;
 		Vector3 pos = transform.position;
-		pos.y = temp;
+		pos.y = -transform.position.z/10000 + 0.5f;
 		transform.position = pos;
 		
 		if(target != null)
@@ -39,13 +38,11 @@ public class heart : MonoBehaviour {
 	{
 		// Integer Random.Range excludes the upper bound, so each axis gets -20 to 19; y velocity
 		// is kept.
-		int tempx = Random.Range(-20, 20);
 		Vector3 velocity = this.GetComponent<Rigidbody>().velocity;
-		velocity.x = tempx;
+		velocity.x = Random.Range(-20, 20);
 		this.GetComponent<Rigidbody>().velocity = velocity;
-		int tempz = Random.Range(-20, 20);
 		velocity = this.GetComponent<Rigidbody>().velocity;
-		velocity.z = tempz;
+		velocity.z = Random.Range(-20, 20);
 		this.GetComponent<Rigidbody>().velocity = velocity;
 	}
 }

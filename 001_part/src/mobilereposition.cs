@@ -11,15 +11,11 @@ public class mobilereposition : MonoBehaviour {
 	/// Moves the object to the inspector's x and y once at start, leaving z unchanged.
 	/// </summary>
 	public virtual void Start () {
-		float num = xPosition;
-		
 		Vector3 position = transform.position;
-		position.x = num;
+		position.x = xPosition;
 		transform.position = position;
-		var num2 = yPosition;
-		
 		position = transform.position;
-		position.y = num2;
+		position.y = yPosition;
 		transform.position = position;
 	}
 

@@ -55,13 +55,10 @@ public class npcbehavior : MonoBehaviour {
 
 	public virtual void Update () {
 		//為了跟玩家互動
-		const bool cy = true;
 		// Ties height to depth so villagers further forward sit slightly higher; z = 1000 gives y
 		// = 0.4.
-		float num = -transform.position.z/10000+0.5f;
-
 		Vector3 position = transform.position;
-		position.y = num;
+		position.y = -transform.position.z/10000+0.5f;
 		transform.position = position;
 		
 		
@@ -181,7 +178,7 @@ public class npcbehavior : MonoBehaviour {
 				GetComponent<Renderer>().material.mainTexture = idleDown;
 		}
 		
-		if(canMove == cy){    	//npc的調用那個canMove確認他是否可以動
+		if(canMove){    	//npc的調用那個canMove確認他是否可以動
 			//我與npc是否兩個在交談
 			if(!isTalking){
 				
@@ -221,7 +218,7 @@ public class npcbehavior : MonoBehaviour {
 		}
 		// Fixed villagers only turn to a random direction every 1 to 3 seconds, since the integer
 		// Range excludes 4.
-		if(canMove != cy){
+		if(!canMove){
 			if(!isTalking)
 				if(randTime < 0){
 				randTime = Random.Range(1, 4);

@@ -42,8 +42,7 @@ public class talkmanager : MonoBehaviour
 	/// all four lines and their texts first. The string must not be null.
 	/// </summary>
 	public virtual void lineOne (string @string){
-		var flag = true;
-		if (canReceive1 == flag) {
+		if (canReceive1) {
 			line1 = null;
 			line2 = null;
 			line3 = null;
@@ -66,8 +65,7 @@ public class talkmanager : MonoBehaviour
 	/// typing goes on to it.
 	/// </summary>
 	public virtual void lineTwo (string @string){
-		var flag = true;
-		if (canReceive2 == flag) {
+		if (canReceive2) {
 			canReceive2 = false;
 			line2 = @string;
 			line2left = line2.Length;
@@ -75,8 +73,7 @@ public class talkmanager : MonoBehaviour
 	}
 
 	public virtual void lineThree (string @string){
-		var flag = true;
-		if (canReceive3 == flag) {
+		if (canReceive3) {
 			canReceive3 = false;
 			line3 = @string;
 			line3left = line3.Length;
@@ -84,8 +81,7 @@ public class talkmanager : MonoBehaviour
 	}
 
 	public virtual void lineFour (string @string){
-		var flag = true;
-		if (canReceive4 == flag) {
+		if (canReceive4) {
 			canReceive4 = false;
 			line4 = @string;
 			line4left = line4.Length;

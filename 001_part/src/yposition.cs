@@ -6,11 +6,10 @@ public class yposition : MonoBehaviour
 	public bool staticPosition= true;
 
 	public virtual void Start (){
-		var flag = true;
 		// Greater depth gives a lower height, for example z = 1000 gives y = 0.4 and z = 0 gives y
 		// = 0.5.
 		transform.position = new Vector3 (transform.position.x, -transform.position.z / 10000 + 0.5f, transform.position.z);
-		if (staticPosition == flag)
+		if (staticPosition)
 			Destroy(this);
 	}
 
