@@ -36,7 +36,7 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		this.target = UnityEngine.GameObject.Find("Player");
 		this.blood_red = (UnityEngine.Texture2D)(UnityEngine.Texture)UnityEngine.Resources.Load("GI0029", typeof(UnityEngine.Texture));
 		this.blood_black = (UnityEngine.Texture2D)(UnityEngine.Texture)UnityEngine.Resources.Load("GI0028", typeof(UnityEngine.Texture));

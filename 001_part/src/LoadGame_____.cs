@@ -23,7 +23,7 @@ public class DefaultSaveInitializer : MonoBehaviour
     {
         // Requires an _00_EasySave component on the same object; every save below uses its
         // settings.
-        settings = ((_00_EasySave)transform.GetComponent(typeof(_00_EasySave))).settings;
+        settings = transform.GetComponent<_00_EasySave>().settings;
         PlayerPrefs.SetInt("Weapon" + "TA_01", 1);
         PlayerPrefs.SetInt("Weapon" + "TB_01", 1);
         // Clears mission flags 1 to 6; the loop bound 7 is exclusive.

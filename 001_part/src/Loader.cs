@@ -7,7 +7,7 @@ public class loader : MonoBehaviour {
 	/// version step, then always leaves for another scene.
 	/// </summary>
 	public virtual void Start () {
-		settings = ((_00_EasySave)transform.GetComponent(typeof(_00_EasySave))).settings;
+		settings = transform.GetComponent<_00_EasySave>().settings;
 		Language = PlayerPrefs.GetString("Language");
 
 		// An empty stored language marks a first launch, so music volume and language are set only

@@ -160,7 +160,7 @@ public class Missile : MonoBehaviour
 
     public virtual void RE_SummonPond()
     {
-        gamePool = GamePool.FindObjectOfType(typeof(GamePool)) as GamePool;
+        gamePool = GamePool.FindObjectOfType<GamePool>();
         if (isGround) return;
         isGround = false;
         gamePool.PL_GamePool(gameObject, Name);

@@ -260,7 +260,7 @@ public class MonsterAI : MonoBehaviour {
 		Sound[1] = (AudioClip)Resources.Load("Sound009", typeof(AudioClip));
 		Sound[2] = (AudioClip)Resources.Load("Sound008", typeof(AudioClip));
 		Sound[3] = (AudioClip)Resources.Load("Sound014", typeof(AudioClip));
-		gamePool = GameObject.FindObjectOfType(typeof(GamePool)) as GamePool;
+		gamePool = GameObject.FindObjectOfType<GamePool>();
 		target = GameObject.Find("Player");
 		// Relies on AttackCollider having been found by REPLAY_N before Start runs; otherwise this
 		// call has no target.
@@ -877,7 +877,7 @@ public class MonsterAI : MonoBehaviour {
 	public virtual void  RE_SummonPond ()
 	{
 		DeathSwitch = false;
-		gamePool = GameObject.FindObjectOfType(typeof(GamePool)) as GamePool;
+		gamePool = GameObject.FindObjectOfType<GamePool>();
 		// isGround is never set true in this class, so the return only applies if something else
 		// sets it.
 		if (isGround) {

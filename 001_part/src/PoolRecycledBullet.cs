@@ -29,7 +29,7 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 		// every frame after that.
 		if (this.gamePoolTime >= 0.03f)
 		{
-			((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = true;
+			this.transform.GetComponent<UnityEngine.Collider>().enabled = true;
 		}
 		if (this.gamePoolTime >= 3)
 		{
@@ -56,7 +56,7 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 	public virtual void GetGunvalue(BulletNews GG)
 	{
 		this.gamePoolTime = 0;
-		((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = false;
+		this.transform.GetComponent<UnityEngine.Collider>().enabled = false;
 		this.target = null;
 		this.target = GG.target;
 		this.weaponDamage = (float)GG.Data.x;
@@ -105,7 +105,7 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void RE_SummonPond()
 	{
-		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		if (this.isGround == true)
 		{
 			return;

@@ -19,7 +19,7 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		this.Enemy = (UnityEngine.GameObject)UnityEngine.GameObject.Find("Enemy");
-		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		// Only direct children are scanned; bones named Bone001 to Bone004 fill slots 0 to 3.
 		System.Collections.IEnumerator it = UnityRuntimeServices.GetEnumerator(this.transform);
 		while (it.MoveNext())

@@ -89,7 +89,7 @@ public class _04_Bullet2 : UnityEngine.MonoBehaviour
 	}
 	public virtual void RE_SummonPond()
 	{
-		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		if (this.isGround == true)
 		{
 			return;

@@ -27,7 +27,7 @@ public class _04_Bullet3 : UnityEngine.MonoBehaviour
 		// The collider is kept off for 0.03 seconds after launch, then enabled.
 		if (this.gamePoolTime >= 0.03f)
 		{
-			((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = true;
+			this.transform.GetComponent<UnityEngine.Collider>().enabled = true;
 		}
 		if (this.gamePoolTime >= 3)
 		{
@@ -46,7 +46,7 @@ public class _04_Bullet3 : UnityEngine.MonoBehaviour
 	public virtual void GetGunvalue(BulletNews GG)
 	{
 		this.gamePoolTime = 0;
-		((UnityEngine.Collider)this.transform.GetComponent(typeof(UnityEngine.Collider))).enabled = false;
+		this.transform.GetComponent<UnityEngine.Collider>().enabled = false;
 		this.target = null;
 		this.target = GG.target;
 		this.weaponDamage = (float)GG.Data.x;
@@ -89,7 +89,7 @@ public class _04_Bullet3 : UnityEngine.MonoBehaviour
 	}
 	public virtual void RE_SummonPond()
 	{
-		this.gamePool = UnityEngine.Object.FindObjectOfType(typeof(GamePool)) as GamePool;
+		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		if (this.isGround == true)
 		{
 			return;

@@ -58,7 +58,7 @@ public class _04_Gun : MonoBehaviour
 		Data.z = Repel;
 		Data.w = Track ? 1 : 0;
 		if (target != null && (!target.activeInHierarchy || !target.GetComponent<Collider>().enabled)) target = null;
-		GamePool gamePool = FindObjectOfType(typeof(GamePool)) as GamePool;
+		GamePool gamePool = FindObjectOfType<GamePool>();
 		gamePool.PL_Bullet(Bullet, transform.parent.position, new Vector3(-90, heading[dir - 1], 0), Data, target);
 		if (range != null) range.SetActive(true);
 	}

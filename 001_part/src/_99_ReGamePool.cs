@@ -32,7 +32,7 @@ public class _99_ReGamePool : MonoBehaviour {
 		
 		public virtual void RE_SummonPond (){
 			// A GamePool must be in the scene, else the call below throws.
-			gamePool = GameObject.FindObjectOfType(typeof(GamePool)) as GamePool;
+			gamePool = GameObject.FindObjectOfType<GamePool>();
 			if(isGround == true)
 			return;
 			isGround = false;

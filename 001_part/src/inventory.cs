@@ -31,7 +31,7 @@ public class inventory : MonoBehaviour {
 
 	public virtual void OnEnable ()
 	{
-		guiSelect = (Camera.main.GetComponent(typeof(GUILayer)) as GUILayer);
+		guiSelect = Camera.main.GetComponent<GUILayer>();
 	}
 	// Use this for initialization
 	public virtual void Start ()
@@ -67,7 +67,7 @@ public class inventory : MonoBehaviour {
 		// after the hit test, which skips a missing layer.
 		if(guiSelect == null)
 		{
-			guiSelect = (Camera.main.GetComponent(typeof(GUILayer)) as GUILayer);
+			guiSelect = Camera.main.GetComponent<GUILayer>();
 		}
 
 		string selectString;

@@ -61,15 +61,15 @@ public class playeranimation : MonoBehaviour
     // --------------------------------------------------------
     public virtual void Awake()
     {
-        // This needs an _00_EasySave component on the same object. Without it the cast yields null
-        // and the next line throws an exception.
-        settings = ((_00_EasySave)transform.GetComponent(typeof(_00_EasySave))).settings;
+        // This needs an _00_EasySave component on the same object. Without it GetComponent yields
+        // null and the next line throws an exception.
+        settings = transform.GetComponent<_00_EasySave>().settings;
 
         // Load test
         RollTime = ES2.Load<float>("Protagonist.js?tag=RollTime", settings);
 
         //Animation textures
-        T0702 = (GameObject)Instantiate((GameObject)Resources.Load("T0702", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
+        T0702 = (GameObject)Instantiate(Resources.Load("T0702", typeof(GameObject)), transform.position, Quaternion.Euler(0, 0, 0));
         T0702.transform.parent = transform;
         T0702.active = false;
 
@@ -115,7 +115,7 @@ public class playeranimation : MonoBehaviour
     {
         // The pool is looked up once. If none exists in the scene, gamePool stays null and
         // GetDeath will fail.
-        gamePool = FindObjectOfType(typeof(GamePool)) as GamePool;
+        gamePool = FindObjectOfType<GamePool>();
     }
 
     public virtual void GetSword (GameObject GS)
@@ -123,14 +123,14 @@ public class playeranimation : MonoBehaviour
         sword = GS;
         // Reads the sword's frame duration now. A later change to _04_sword.Speed is not
         // seen until GetSword is called again.
-        Speed = ((_04_sword)GS.GetComponent(typeof(_04_sword))).Speed;
+        Speed = GS.GetComponent<_04_sword>().Speed;
     }
 
     public virtual void GetGuns (GameObject GS)
     {
         Guns = GS;
         // Spacing is read from the gun once, when the gun is handed over.
-        Spacing = ((_04_Gun)Guns.GetComponent(typeof(_04_Gun))).Spacing;
+        Spacing = Guns.GetComponent<_04_Gun>().Spacing;
     }
 
     // --------------------------------------------------------

@@ -26,7 +26,7 @@ public class playercontrols : MonoBehaviour {
 	bool ParalysisSwitch; // 启动开关
 	float ParalysisTimeN; // 启动时间
 	void Start() {
-		settings = (((transform.GetComponent(typeof(_00_EasySave))) as _00_EasySave)).settings;
+		settings = transform.GetComponent<_00_EasySave>().settings;
 		speed = (ES2.Load<float>("Protagonist.js?tag=Speed", settings));
 		playRollspeed = (ES2.Load<float>("Protagonist.js?tag=Rollnu", settings));
 		playRoll_time = (ES2.Load<float>("Protagonist.js?tag=RollTime", settings));
@@ -192,7 +192,7 @@ public class playercontrols : MonoBehaviour {
 
 	// 剑状态
 	public void GetSword(GameObject GS) {
-		Speed = ((GS.GetComponent(typeof(_04_sword))) as _04_sword).Speed;
+		Speed = GS.GetComponent<_04_sword>().Speed;
 	}
 
 	// 启动翻滚

@@ -16,8 +16,8 @@ public class playercurrency : MonoBehaviour {
 	bool ReturnSwitch; // 结算开关
 	float ReturnTime; // 结束时间
 	void Start() {
-		settings = (((transform.GetComponent(typeof(_00_EasySave))) as _00_EasySave)).settings;
-		gamePool = FindObjectOfType(typeof(GamePool)) as GamePool;
+		settings = transform.GetComponent<_00_EasySave>().settings;
+		gamePool = FindObjectOfType<GamePool>();
 		NGUIGuns = GameObject.Find("NGUI");
 		
 		float MusicVolume = PlayerPrefs.GetFloat("MusicVolume");

@@ -7,7 +7,7 @@ public class playerhp : MonoBehaviour {
 	float HP;
 	bool DeathSwitch;
 	void Start() {
-		settings = (((transform.GetComponent(typeof(_00_EasySave))) as _00_EasySave)).settings;
+		settings = transform.GetComponent<_00_EasySave>().settings;
 		HPMAX = ES2.Load<float>("Protagonist.js?tag=HP", settings);
 		HP = HPMAX;
 	}

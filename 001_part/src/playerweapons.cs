@@ -90,7 +90,7 @@ public class playerweapons : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		gamePool = FindObjectOfType(typeof(GamePool)) as GamePool;
+		gamePool = FindObjectOfType<GamePool>();
 		
 		NGUIGuns = GameObject.Find("NGUI");
 		
