@@ -13,7 +13,7 @@ public class FpsCounter : MonoBehaviour {
 		
 		private bool FPSSwitch = true ;
 		
-		private Vector2 xxx = new Vector2(0,0.92f);
+		private Vector2 labelPosition = new Vector2(0,0.92f);
 		
 		private float baseW = 1280;
 		private float baseH = 800;
@@ -22,8 +22,8 @@ public class FpsCounter : MonoBehaviour {
 		public virtual void Awake (){
 		  // Scales from a 1280x800 layout: 1920x1200 gives 1.5 on both axes. Taken once in Awake.
 		  scale = new Vector3 (
-				float.Parse(Screen.width.ToString()) / baseW,
-				float.Parse(Screen.height.ToString()) / baseH,
+				Screen.width / baseW,
+				Screen.height / baseH,
 				1 );
 		}
 		
@@ -60,7 +60,7 @@ public class FpsCounter : MonoBehaviour {
 		   // This changes the shared skin, so other OnGUI labels also get size 35 and left
 		   // alignment.
 		   GUI.skin.GetStyle("Label").fontSize = 35;
-           MakeStroke(new Rect(baseW * xxx.x	, baseH * xxx.y	, 400, 60), "FPS:"+FPS, Color.white, Color.black, 2);
+           MakeStroke(new Rect(baseW * labelPosition.x	, baseH * labelPosition.y	, 400, 60), "FPS:"+FPS, Color.white, Color.black, 2);
 		  
 		 } 
 		}
