@@ -117,13 +117,12 @@ public class inventory : MonoBehaviour {
 	/// </summary>
 	public virtual void goUp (string selected)
 	{
-		var yes = true;
 
 		// If a slot is enabled it is selected, but the chain does not stop; selected keeps its
 		// value, so no lower block matches and nothing else happens.
 		if(selected == "slot16")
 		{
-			if(slot16.GetComponent<GUITexture>().enabled == yes)
+			if(slot16.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -134,7 +133,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot15")
 		{
-			if(slot15.GetComponent<GUITexture>().enabled == yes)
+			if(slot15.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -145,7 +144,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot14")
 		{
-			if(slot14.GetComponent<GUITexture>().enabled == yes)
+			if(slot14.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -156,7 +155,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot13")
 		{
-			if(slot13.GetComponent<GUITexture>().enabled == yes)
+			if(slot13.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -167,7 +166,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot12")
 		{
-			if(slot12.GetComponent<GUITexture>().enabled == yes)
+			if(slot12.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -178,7 +177,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot11")
 		{
-			if(slot11.GetComponent<GUITexture>().enabled == yes)
+			if(slot11.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -189,7 +188,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot10")
 		{
-			if(slot10.GetComponent<GUITexture>().enabled == yes)
+			if(slot10.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -200,7 +199,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot9")
 		{
-			if(slot9.GetComponent<GUITexture>().enabled == yes)
+			if(slot9.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -211,7 +210,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot8")
 		{
-			if(slot8.GetComponent<GUITexture>().enabled == yes)
+			if(slot8.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -222,7 +221,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot7")
 		{
-			if(slot7.GetComponent<GUITexture>().enabled == yes)
+			if(slot7.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -233,7 +232,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot6")
 		{
-			if(slot6.GetComponent<GUITexture>().enabled == yes)
+			if(slot6.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -244,7 +243,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot5")
 		{
-			if(slot5.GetComponent<GUITexture>().enabled == yes)
+			if(slot5.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -255,7 +254,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot4")
 		{
-			if(slot4.GetComponent<GUITexture>().enabled == yes)
+			if(slot4.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -266,7 +265,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot3")
 		{
-			if(slot3.GetComponent<GUITexture>().enabled == yes)
+			if(slot3.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -277,7 +276,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot2")
 		{
-			if(slot2.GetComponent<GUITexture>().enabled == yes)
+			if(slot2.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -288,7 +287,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot1")
 		{
-			if(slot1.GetComponent<GUITexture>().enabled == yes)
+			if(slot1.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -306,11 +305,10 @@ public class inventory : MonoBehaviour {
 	/// </summary>
 	public virtual void goDown (string selected)
 	{
-		var yes = true;
 
 		if(selected == "slot1")
 		{
-			if(slot1.GetComponent<GUITexture>().enabled == yes)
+			if(slot1.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -321,7 +319,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot2")
 		{
-			if(slot2.GetComponent<GUITexture>().enabled == yes)
+			if(slot2.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -332,7 +330,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot3")
 		{
-			if(slot3.GetComponent<GUITexture>().enabled == yes)
+			if(slot3.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -343,7 +341,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot4")
 		{
-			if(slot4.GetComponent<GUITexture>().enabled == yes)
+			if(slot4.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -354,7 +352,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot5")
 		{
-			if(slot5.GetComponent<GUITexture>().enabled == yes)
+			if(slot5.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -365,7 +363,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot6")
 		{
-			if(slot6.GetComponent<GUITexture>().enabled == yes)
+			if(slot6.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -376,7 +374,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot7")
 		{
-			if(slot7.GetComponent<GUITexture>().enabled == yes)
+			if(slot7.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -387,7 +385,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot8")
 		{
-			if(slot8.GetComponent<GUITexture>().enabled == yes)
+			if(slot8.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -398,7 +396,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot9")
 		{
-			if(slot9.GetComponent<GUITexture>().enabled == yes)
+			if(slot9.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -409,7 +407,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot10")
 		{
-			if(slot10.GetComponent<GUITexture>().enabled == yes)
+			if(slot10.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -420,7 +418,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot11")
 		{
-			if(slot11.GetComponent<GUITexture>().enabled == yes)
+			if(slot11.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -431,7 +429,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot12")
 		{
-			if(slot12.GetComponent<GUITexture>().enabled == yes)
+			if(slot12.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -442,7 +440,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot13")
 		{
-			if(slot13.GetComponent<GUITexture>().enabled == yes)
+			if(slot13.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -453,7 +451,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot14")
 		{
-			if(slot14.GetComponent<GUITexture>().enabled == yes)
+			if(slot14.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -464,7 +462,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot15")
 		{
-			if(slot15.GetComponent<GUITexture>().enabled == yes)
+			if(slot15.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -475,7 +473,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot16")
 		{
-			if(slot16.GetComponent<GUITexture>().enabled == yes)
+			if(slot16.GetComponent<GUITexture>().enabled)
 			{
 				makeSelection(selected);
 			}
@@ -493,11 +491,10 @@ public class inventory : MonoBehaviour {
 	/// </summary>
 	public virtual void makeSelection (string selected)
 	{
-		var yes = true;
 
 		if(selected == "slot1")
 		{
-			if(slot1.GetComponent<GUITexture>().enabled == yes)
+			if(slot1.GetComponent<GUITexture>().enabled)
 			{
 			// The highlight is set to z 2 so it draws above the slot textures, which GUITexture
 			// orders by z.
@@ -508,7 +505,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot2")
 		{
-			if(slot2.GetComponent<GUITexture>().enabled == yes)
+			if(slot2.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot2.transform.position.x, slot2.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot2.GetComponent<GUITexture>().texture;
@@ -517,7 +514,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot3")
 		{
-			if(slot3.GetComponent<GUITexture>().enabled == yes)
+			if(slot3.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot3.transform.position.x, slot3.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot3.GetComponent<GUITexture>().texture;
@@ -526,7 +523,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot4")
 		{
-			if(slot4.GetComponent<GUITexture>().enabled == yes)
+			if(slot4.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot4.transform.position.x, slot4.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot4.GetComponent<GUITexture>().texture;
@@ -535,7 +532,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot5")
 		{
-			if(slot5.GetComponent<GUITexture>().enabled == yes)
+			if(slot5.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot5.transform.position.x, slot5.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot5.GetComponent<GUITexture>().texture;
@@ -544,7 +541,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot6")
 		{
-			if(slot6.GetComponent<GUITexture>().enabled == yes)
+			if(slot6.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot6.transform.position.x, slot6.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot6.GetComponent<GUITexture>().texture;
@@ -553,7 +550,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot7")
 		{
-			if(slot7.GetComponent<GUITexture>().enabled == yes)
+			if(slot7.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot7.transform.position.x, slot7.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot7.GetComponent<GUITexture>().texture;
@@ -562,7 +559,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot8")
 		{
-			if(slot8.GetComponent<GUITexture>().enabled == yes)
+			if(slot8.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot8.transform.position.x, slot8.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot8.GetComponent<GUITexture>().texture;
@@ -571,7 +568,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot9")
 		{
-			if(slot9.GetComponent<GUITexture>().enabled == yes)
+			if(slot9.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot9.transform.position.x, slot9.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot9.GetComponent<GUITexture>().texture;
@@ -580,7 +577,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot10")
 		{
-			if(slot10.GetComponent<GUITexture>().enabled == yes)
+			if(slot10.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot10.transform.position.x, slot10.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot10.GetComponent<GUITexture>().texture;
@@ -589,7 +586,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot11")
 		{
-			if(slot11.GetComponent<GUITexture>().enabled == yes)
+			if(slot11.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot11.transform.position.x, slot11.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot11.GetComponent<GUITexture>().texture;
@@ -598,7 +595,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot12")
 		{
-			if(slot12.GetComponent<GUITexture>().enabled == yes)
+			if(slot12.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot12.transform.position.x, slot12.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot12.GetComponent<GUITexture>().texture;
@@ -607,7 +604,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot13")
 		{
-			if(slot13.GetComponent<GUITexture>().enabled == yes)
+			if(slot13.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot13.transform.position.x, slot13.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot13.GetComponent<GUITexture>().texture;
@@ -616,7 +613,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot14")
 		{
-			if(slot14.GetComponent<GUITexture>().enabled == yes)
+			if(slot14.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot14.transform.position.x, slot14.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot14.GetComponent<GUITexture>().texture;
@@ -625,7 +622,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot15")
 		{
-			if(slot15.GetComponent<GUITexture>().enabled == yes)
+			if(slot15.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot15.transform.position.x, slot15.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot15.GetComponent<GUITexture>().texture;
@@ -634,7 +631,7 @@ public class inventory : MonoBehaviour {
 		}
 		if(selected == "slot16")
 		{
-			if(slot16.GetComponent<GUITexture>().enabled == yes)
+			if(slot16.GetComponent<GUITexture>().enabled)
 			{
 			selection.transform.position = new Vector3(slot16.transform.position.x, slot16.transform.position.y,2);
 			itemSelected.GetComponent<GUITexture>().texture = slot16.GetComponent<GUITexture>().texture;
@@ -645,20 +642,20 @@ public class inventory : MonoBehaviour {
 		// The sound plays for any name of the form "slot" plus one or two characters, even when
 		// the slot was disabled and nothing changed. A clicked name of another length or prefix
 		// stays silent.
-		string temp = null;
+		string prefix = null;
 
 		if(selected.Length == 5)
 		{
 			// A five-character name such as "slot7" loses one character and a six-character name
 			// such as "slot12" loses two; both leave "slot".
-			temp = selected.Substring(0, selected.Length-1);
+			prefix = selected.Substring(0, selected.Length-1);
 		}
 		if(selected.Length == 6)
 		{
-			temp = selected.Substring(0, selected.Length-2);
+			prefix = selected.Substring(0, selected.Length-2);
 		}
 
-		if(temp == "slot")
+		if(prefix == "slot")
 			this.GetComponent<AudioSource>().PlayOneShot(selectSound);
 	}
 }

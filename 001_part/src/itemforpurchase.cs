@@ -22,7 +22,6 @@ public partial class itemforpurchase : MonoBehaviour {
 
 	public virtual void OnTriggerStay (Collider other)
 	{
-		var yes = true;
 
 		// A purchase counts only for a touch inside the region from half to three quarters of the
 		// screen width and below two thirds of its height.
@@ -45,7 +44,7 @@ public partial class itemforpurchase : MonoBehaviour {
 								{
 									// Single items store the flag 1 and then deactivate, so they
 									// cannot be bought twice.
-									if(singlePurchase == yes)
+									if(singlePurchase)
 									{
 										PlayerPrefs.SetFloat(itemId, 1);
 										other.BroadcastMessage("itemPrice", price, SendMessageOptions.DontRequireReceiver);
@@ -56,7 +55,7 @@ public partial class itemforpurchase : MonoBehaviour {
 									{
 										// Repeat items add quantity and stay active; another
 										// purchase needs the touch lifted and made again.
-										PlayerPrefs.SetFloat(itemId, (PlayerPrefs.GetFloat(itemId) + quantity));
+										PlayerPrefs.SetFloat(itemId, PlayerPrefs.GetFloat(itemId) + quantity);
 										other.BroadcastMessage("itemPrice", price, SendMessageOptions.DontRequireReceiver);
 										other.BroadcastMessage("inventoryFix", SendMessageOptions.DontRequireReceiver);
 									}

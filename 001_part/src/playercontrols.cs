@@ -27,9 +27,9 @@ public class playercontrols : MonoBehaviour {
 	float ParalysisTimeN; // 启动时间
 	void Start() {
 		settings = transform.GetComponent<_00_EasySave>().settings;
-		speed = (ES2.Load<float>("Protagonist.js?tag=Speed", settings));
-		playRollspeed = (ES2.Load<float>("Protagonist.js?tag=Rollnu", settings));
-		playRoll_time = (ES2.Load<float>("Protagonist.js?tag=RollTime", settings));
+		speed = ES2.Load<float>("Protagonist.js?tag=Speed", settings);
+		playRollspeed = ES2.Load<float>("Protagonist.js?tag=Rollnu", settings);
+		playRoll_time = ES2.Load<float>("Protagonist.js?tag=RollTime", settings);
 
 		// distBoost is derived as speed divided by 0.05, so a saved Speed of 0.2 gives 4; nothing
 		// else in this class reads it.

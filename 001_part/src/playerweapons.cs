@@ -15,9 +15,9 @@ public class playerweapons : MonoBehaviour
 	private int Fardirection = 1;		//Direction of all weapon
 	private GameObject curWeapon;
 	private bool touching; 		//We are not currently touching anything
-	private float RollTime;		//Swing attack time
-	private float RollTime_N = 99;		//Swing attack time
-	private float RollCoolingtime;	//	Swing attack cooldown time
+	private float RollTime;		//Roll time
+	private float RollTime_N = 99;		//Time since the last roll
+	private float RollCoolingtime;	//	Roll cooldown time
 	private bool DeathSwitch;
 	private bool OpenFireSwitch;
 	private bool OpenknifeSwitch;	
@@ -103,8 +103,7 @@ public class playerweapons : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool XX = true;
-		if(ParalysisSwitch==XX)
+		if(ParalysisSwitch==true)
 		{
 			// A stun counts up to ParalysisTime, then clears itself. While it runs, all the timers
 			// and inputs below are frozen.
@@ -159,7 +158,7 @@ public class playerweapons : MonoBehaviour
 					Roll();
 				}
 			}
-			if(OpenFireSwitch==XX && OpenknifeSwitch==false  && DeathSwitch==false && ReWaitSwitch==false)
+			if(OpenFireSwitch==true && OpenknifeSwitch==false  && DeathSwitch==false && ReWaitSwitch==false)
 			{	
 				
 				
@@ -197,7 +196,7 @@ public class playerweapons : MonoBehaviour
 			}
 			// The sword strikes every frame while its switch is held. It has no spacing timer,
 			// unlike the gun.
-			if(OpenFireSwitch==false && OpenknifeSwitch==XX  && DeathSwitch==false)
+			if(OpenFireSwitch==false && OpenknifeSwitch==true  && DeathSwitch==false)
 			{
 					strike(1);//刀攻擊 (主動)
 						animScript.strike(1);	//ANI Attack	Attack
@@ -222,10 +221,10 @@ public class playerweapons : MonoBehaviour
 	public virtual void NGUIMagazineNumber()//Magazine Number
 	{
 		// Sends the current and maximum round counts as x and y of a Vector2 to the NGUI object.
-		Vector2 VV;
-		VV.x = MagazineNumber;
-		VV.y = MagazineNumberMAX;
-		NGUIGuns.SendMessage("GetMagazineNumber", VV,SendMessageOptions.DontRequireReceiver);
+		Vector2 magazine;
+		magazine.x = MagazineNumber;
+		magazine.y = MagazineNumberMAX;
+		NGUIGuns.SendMessage("GetMagazineNumber", magazine,SendMessageOptions.DontRequireReceiver);
 
 	}
 	
