@@ -14,8 +14,8 @@ public class ArrowShooter : MonoBehaviour {
 	}
 
 	public virtual void Update (){
-		float posZ = -this.transform.position.z / 10000f + 0.5f;
-		this.transform.position = new Vector3(this.transform.position.x,posZ,this.transform.position.z);
+		float posY = -this.transform.position.z / 10000f + 0.5f;
+		this.transform.position = new Vector3(this.transform.position.x,posY,this.transform.position.z);
 		counter = counter + Time.deltaTime;
 		// Fires once per draw: the texture check stops repeat shots until resetBow puts the idle
 		// texture back.

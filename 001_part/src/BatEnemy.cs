@@ -31,35 +31,31 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 	private GamePool gamePool;
 	public BatEnemy()
 	{
-		this.Display_width = (float)21;
-		this.Display_High = (float)4;
+		this.Display_width = 21;
+		this.Display_High = 4;
 	}
 	public virtual void Start()
 	{
 		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		this.target = UnityEngine.GameObject.Find("Player");
-		this.blood_red = (UnityEngine.Texture2D)(UnityEngine.Texture)UnityEngine.Resources.Load("GI0029", typeof(UnityEngine.Texture));
-		this.blood_black = (UnityEngine.Texture2D)(UnityEngine.Texture)UnityEngine.Resources.Load("GI0028", typeof(UnityEngine.Texture));
-		this.camera1 = (UnityEngine.Camera)UnityEngine.GameObject.Find("Main Camera").GetComponent<UnityEngine.Camera>();
+		this.blood_red = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GI0029", typeof(UnityEngine.Texture));
+		this.blood_black = (UnityEngine.Texture2D)UnityEngine.Resources.Load("GI0028", typeof(UnityEngine.Texture));
+		this.camera1 = UnityEngine.GameObject.Find("Main Camera").GetComponent<UnityEngine.Camera>();
 		this.HP = this.HPMAX;
-		float y = (float)this.GetComponent<UnityEngine.Collider>().bounds.size.y;
-		float y2 = (float)this.transform.localScale.y;
-		this.npcHeight = (float)(y * y2 + 1);
+		this.npcHeight = this.GetComponent<UnityEngine.Collider>().bounds.size.y * this.transform.localScale.y + 1;
 	}
 	public virtual void Update()
 	{
-		bool flag = true;
 		// Height is tied to depth: z = 0 gives y = 0.5, z = 1000 gives y = 0.4, so nearer sprites
 		// sit slightly higher.
-		float z = (float)-this.transform.position.z / 10000 + 0.5f;
 		UnityEngine.Vector3 position = this.transform.position;
-		position.y = z;
+		position.y = -this.transform.position.z / 10000 + 0.5f;
 		this.transform.position = position;
 		// At 8 units per second the counter runs 0 to 4 in half a second, one frame per eighth of
 		// a second.
 		this.counter += UnityEngine.Time.deltaTime * 8;
-		this.distance = (float)(this.target.transform.position.x - this.transform.position.x);
-		this.zdistance = (float)(this.target.transform.position.z - this.transform.position.z);
+		this.distance = this.target.transform.position.x - this.transform.position.x;
+		this.zdistance = this.target.transform.position.z - this.transform.position.z;
 		if (this.distance < 0)
 			this.distance *= -1;
 		if (this.zdistance < 0)
@@ -90,26 +86,24 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 				this.counter = 0;
 			if (this.target != null)
 			{
-				UnityEngine.Vector3 direction = (UnityEngine.Vector3)(this.target.transform.position - this.transform.position);
+				UnityEngine.Vector3 direction = this.target.transform.position - this.transform.position;
 				// mainTexturenegative records that scale.x is flipped so the sprite faces the
 				// player; the flag stops re-negating every frame.
 				if (direction.x > 0 && this.mainTexturenegative == false)
 				{
 					this.mainTexturenegative = true;
-					float z2 = (float)-this.transform.localScale.x;
 					UnityEngine.Vector3 scale = this.transform.localScale;
-					scale.x = z2;
+					scale.x = -this.transform.localScale.x;
 					this.transform.localScale = scale;
 				}
-				if (direction.x < 0 && this.mainTexturenegative == flag)
+				if (direction.x < 0 && this.mainTexturenegative == true)
 				{
 					this.mainTexturenegative = false;
-					float x = (float)UnityEngine.Mathf.Abs(this.transform.localScale.x);
 					UnityEngine.Vector3 scale = this.transform.localScale;
-					scale.x = x;
+					scale.x = UnityEngine.Mathf.Abs(this.transform.localScale.x);
 					this.transform.localScale = scale;
 				}
-				direction = (UnityEngine.Vector3)direction.normalized;
+				direction = direction.normalized;
 				// Force is scaled by deltaTime so the push per second stays the same at any frame
 				// rate.
 				this.GetComponent<UnityEngine.Rigidbody>().AddForce(direction * this.Speed * 100 * UnityEngine.Time.deltaTime);
@@ -128,21 +122,17 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 	}
 	public virtual void OnGUI()
 	{
-		bool flag = true;
-		if (this.Draw_Rotate == flag)
+		if (this.Draw_Rotate == true)
 		{
-			float arg = this.transform.position.x;
-			float arg2 = this.transform.position.y + this.npcHeight;
-			UnityEngine.Vector3 position = this.transform.position;
-			UnityEngine.Vector3 v = (UnityEngine.Vector3)new UnityEngine.Vector3(arg, arg2, position.z);
+			UnityEngine.Vector3 v = new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + this.npcHeight, this.transform.position.z);
 			// Screen y grows upward while GUI y grows downward, so the point is mirrored against
 			// Screen.height.
 			UnityEngine.Vector2 v2 = (UnityEngine.Vector2)this.camera1.WorldToScreenPoint(v);
-			v2 = (UnityEngine.Vector2)new UnityEngine.Vector2(v2.x, UnityEngine.Screen.height - v2.y);
-			UnityEngine.Vector2 labelSize = (UnityEngine.Vector2)UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(this.blood_black));
+			v2 = new UnityEngine.Vector2(v2.x, UnityEngine.Screen.height - v2.y);
+			UnityEngine.Vector2 labelSize = UnityEngine.GUI.skin.label.CalcSize(new UnityEngine.GUIContent(this.blood_black));
 			// Bar width in pixels scales with remaining health: a 100-wide texture at 30 of 60 HP
 			// gives 50.
-			int num = (int)(this.blood_red.width * this.HP / this.HPMAX);
+			int redWidth = (int)(this.blood_red.width * this.HP / this.HPMAX);
 			// OnGUI runs for layout and repaint events; the timer advances once a frame, on repaint.
 			if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint)
 				this.Draw_Time += UnityEngine.Time.deltaTime * 1;
@@ -154,9 +144,9 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 			UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(v2.x - labelSize.x / 2, v2.y - labelSize.y, this.Display_width, this.Display_High));
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, labelSize.x, labelSize.y - 6), this.blood_black);
 			UnityEngine.GUI.EndGroup();
-			// The second group's width num clips the red texture, which is what shows the
+			// The second group's width redWidth clips the red texture, which is what shows the
 			// remaining health.
-			UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(v2.x - labelSize.x / 2, v2.y - labelSize.y, num, this.Display_High));
+			UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(v2.x - labelSize.x / 2, v2.y - labelSize.y, redWidth, this.Display_High));
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, labelSize.x, labelSize.y - 6), this.blood_red);
 			UnityEngine.GUI.EndGroup();
 		}
@@ -170,7 +160,7 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 		this.gamePool.PL_T0703(new UnityEngine.Vector3(this.transform.position.x, 2.3f, this.transform.position.z), new UnityEngine.Vector3(-33, 0, 0));
 		this.Draw_Rotate = true;
 		this.Draw_Time = 0;
-		this.InjuredRepel = (float)damage.y;
+		this.InjuredRepel = damage.y;
 		this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.hurtSound);
 		this.GetComponent<UnityEngine.Renderer>().material.color = new UnityEngine.Color(1, 0, 0, 0.5f);
 		this.colorCounter = 0;
@@ -180,8 +170,8 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 		if (this.HP <= 0)
 		{
 			this.HP = 0;
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 2)
+			int randomnum = UnityEngine.Random.Range(1, 4);
+			if (randomnum == 2)
 			{
 				UnityEngine.Object.Instantiate(this.heart, this.transform.position, UnityEngine.Quaternion.Euler(-90, 180, 0));
 			}
@@ -205,30 +195,26 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 		// leaves that axis unchanged.
 		if (other.transform.position.x < this.transform.position.x - 0.25f)
 		{
-			int x = 8;
 			UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-			velocity.x = x;
+			velocity.x = 8;
 			this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 		}
 		if (other.transform.position.x > this.transform.position.x + 0.25f)
 		{
-			int x2 = -8;
 			UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-			velocity.x = x2;
+			velocity.x = -8;
 			this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 		}
 		if (other.transform.position.z < this.transform.position.z - 0.25f)
 		{
-			int z = 8;
 			UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-			velocity.z = z;
+			velocity.z = 8;
 			this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 		}
 		if (other.transform.position.z > this.transform.position.z + 0.25f)
 		{
-			int z2 = -8;
 			UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-			velocity.z = z2;
+			velocity.z = -8;
 			this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 		}
 	}
@@ -240,30 +226,26 @@ public class BatEnemy : UnityEngine.MonoBehaviour
 			// call.
 			if (other.transform.position.x < this.transform.position.x - 0.25f)
 			{
-				float x = (float)this.InjuredRepel;
 				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				velocity.x = x;
+				velocity.x = this.InjuredRepel;
 				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 			}
 			if (other.transform.position.x > this.transform.position.x + 0.25f)
 			{
-				float x2 = (float)-this.InjuredRepel;
 				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				velocity.x = x2;
+				velocity.x = -this.InjuredRepel;
 				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 			}
 			if (other.transform.position.z < this.transform.position.z - 0.25f)
 			{
-				float z = (float)this.InjuredRepel;
 				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				velocity.z = z;
+				velocity.z = this.InjuredRepel;
 				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 			}
 			if (other.transform.position.z > this.transform.position.z + 0.25f)
 			{
-				float z2 = (float)-this.InjuredRepel;
 				UnityEngine.Vector3 velocity = this.GetComponent<UnityEngine.Rigidbody>().velocity;
-				velocity.z = z2;
+				velocity.z = -this.InjuredRepel;
 				this.GetComponent<UnityEngine.Rigidbody>().velocity = velocity;
 			}
 		}

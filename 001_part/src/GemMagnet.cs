@@ -15,8 +15,8 @@ public class GemMagnet : MonoBehaviour {
 	}
 
 	public virtual void Update (){
-		float posZ = -this.transform.position.z / 10000f + 0.5f;
-		this.transform.position = new Vector3(this.transform.position.x,posZ,this.transform.position.z);
+		float posY = -this.transform.position.z / 10000f + 0.5f;
+		this.transform.position = new Vector3(this.transform.position.x,posY,this.transform.position.z);
 		if (target != null) {
 		var offset = target.transform.position - this.transform.position;
 		var sqrLen = offset.sqrMagnitude;

@@ -80,13 +80,12 @@ public class Missile : MonoBehaviour
             angles.x = -90;
             transform.localEulerAngles = angles;
             transform.Translate(Vector3.down * Time.deltaTime * Speed);
-            var CA = (targetPos - transform.position);
-            var CB = CA.sqrMagnitude;
+            var sqrDistance = (targetPos - transform.position).sqrMagnitude;
 
 
             // It counts as arrived when within about 0.32 units, since the squared distance is at
             // most 0.1.
-            if (!(CB > 0.1f))
+            if (!(sqrDistance > 0.1f))
             {
                 GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
                 Explosion = true;
@@ -153,7 +152,7 @@ public class Missile : MonoBehaviour
             // after impact.
             transform.GetComponent<Collider>().enabled = false;
             var position = transform.position;
-            position.y = transform.position.y - 0.1f;
+            position.y -= 0.1f;
             transform.position = position;
         }
     }

@@ -254,8 +254,7 @@ public class MonsterAI : MonoBehaviour {
 
 	public virtual void  Start ()
 	{
-		float SOUND_Battery_id = PlayerPrefs.GetFloat("MusicVolume");
-		this.GetComponent<AudioSource>().volume = SOUND_Battery_id;
+		this.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicVolume");
 		Sound[0] = (AudioClip)Resources.Load("Sound010", typeof(AudioClip));
 		Sound[1] = (AudioClip)Resources.Load("Sound009", typeof(AudioClip));
 		Sound[2] = (AudioClip)Resources.Load("Sound008", typeof(AudioClip));
@@ -309,10 +308,9 @@ public class MonsterAI : MonoBehaviour {
 
 	public virtual void  Update ()
 	{
-		bool BAA_S = true;
 		// Enters the death stage once, restarting the frame counter so the death animation plays
 		// from its first frame.
-		if (DeathSwitch == BAA_S && Stage != 2) {
+		if (DeathSwitch == true && Stage != 2) {
 			Stage = 2;
 			CCU = 0;
 			counter = 0;
@@ -323,25 +321,23 @@ public class MonsterAI : MonoBehaviour {
 		if (InvincibleTimeN <= 0.1f) {
 			InvincibleTimeN += Time.deltaTime * 1;
 		}
-		if (TimeoutSwitch == BAA_S) {
+		if (TimeoutSwitch == true) {
 
 			if (Stage != 2) {
 				// Outside death, height is tied to depth so sprites further back sit slightly
 				// lower; z = 1000 gives y = 0.4.
-				float SBA_TEMP = (-transform.position.z / 10000) + 0.5f;
 				Vector3 V_MA = transform.position;
-				V_MA.y = SBA_TEMP;
+				V_MA.y = (-transform.position.z / 10000) + 0.5f;
 				transform.position = V_MA;
 			} else {
-				float SBA_TEMP = 2.6f;
 				Vector3 V_MA = transform.localPosition;
-				V_MA.y = SBA_TEMP;
+				V_MA.y = 2.6f;
 				transform.localPosition = V_MA;
 			}
 			AttackTimeN += Time.deltaTime * 1;
 			// A charge ends at the latest two seconds past the attack cooldown, even if nothing
 			// stops it.
-			if (SprintSwitch == BAA_S && AttackTimeN >= AttackTime + 2) {
+			if (SprintSwitch == true && AttackTimeN >= AttackTime + 2) {
 				SprintSwitch = false;
 			}
 			// Counter drives frame index: one frame per 0.2 s in spawn and death stages, per about
@@ -353,7 +349,7 @@ public class MonsterAI : MonoBehaviour {
 			}
 			// Stage 99 is a short pause after an attack; after 0.25 s the monster returns to
 			// walking, unless it was killed in the pause.
-			if (DelayEndSwitch == BAA_S) {
+			if (DelayEndSwitch == true) {
 				DelayEnd += Time.deltaTime * 1;
 				if (DelayEnd >= 0.25f) {
 					if (Stage == 99) Stage = 0;
@@ -382,16 +378,14 @@ public class MonsterAI : MonoBehaviour {
 					// restores it on the left; the flag keeps it from flipping every frame.
 					if (dir.x > 0 && mainTexturenegative == false) {
 						mainTexturenegative = true;
-						float BAA_TEMP = -transform.localScale.x;
 						Vector3 VBA_TEMP = transform.localScale;
-						VBA_TEMP.x = BAA_TEMP;
+						VBA_TEMP.x = -transform.localScale.x;
 						transform.localScale = VBA_TEMP;
 					}
-					if (dir.x < 0 && mainTexturenegative == BAA_S) {
+					if (dir.x < 0 && mainTexturenegative == true) {
 						mainTexturenegative = false;
-						float BAA_TEMP = Mathf.Abs(transform.localScale.x);
 						Vector3 VBA_TEMP = transform.localScale;
-						VBA_TEMP.x = BAA_TEMP;
+						VBA_TEMP.x = Mathf.Abs(transform.localScale.x);
 						transform.localScale = VBA_TEMP;
 					}
 					dir = dir.normalized;
@@ -407,8 +401,7 @@ public class MonsterAI : MonoBehaviour {
 					// AI 2 kills itself on reaching attack range, which triggers its death-stage
 					// explosion.
 					if (AI == 2) {
-						Vector2 V2A = new Vector2(9999, 0);
-						takeDamage(V2A);
+						takeDamage(new Vector2(9999, 0));
 					} else {
 						if (AI != 5) {
 							counter = 0;
@@ -653,9 +646,8 @@ public class MonsterAI : MonoBehaviour {
 
 	public virtual void  OnGUI ()
 	{
-		bool BAA_S = true;
 
-		if (Draw_Rotate == BAA_S) {
+		if (Draw_Rotate == true) {
 			float W_S = transform.position.x;
 			// Health-bar width scales the red texture by HP/StrHPMAX; e.g. a 20 px texture at 30
 			// of 120 HP gives 5 px. StrHPMAX is only set in REPLAY_N, so that must run before the
@@ -715,34 +707,30 @@ public class MonsterAI : MonoBehaviour {
 					// Death knockback pushes 10 units/s away from the player on each axis where
 					// they differ by more than 0.1.
 					if (target.transform.position.x < transform.position.x - 0.1f) {
-						int INA_S = 10;
 						Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-						V3A_S.x = INA_S;
+						V3A_S.x = 10;
 						GetComponent<Rigidbody>().velocity = V3A_S;
 					}
 					if (target.transform.position.x > transform.position.x + 0.1f) {
-						int INA_S = -10;
 						Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-						V3A_S.x = INA_S;
+						V3A_S.x = -10;
 						GetComponent<Rigidbody>().velocity = V3A_S;
 					}
 					if (target.transform.position.z < transform.position.z - 0.1f) {
-						int INA_S = 10;
 						Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-						V3A_S.z = INA_S;
+						V3A_S.z = 10;
 						GetComponent<Rigidbody>().velocity = V3A_S;
 					}
 					if (target.transform.position.z > transform.position.z + 0.1f) {
-						int INA_S = -10;
 						Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-						V3A_S.z = INA_S;
+						V3A_S.z = -10;
 						GetComponent<Rigidbody>().velocity = V3A_S;
 					}
 					// Range(0, 101) yields 0 to 100, so Supply_NU and StrMoney_NU act as
 					// percentages; 0 still drops once in 101.
 					int ST_MA_TEMP = UnityEngine.Random.Range(0, 101);
 					if (ST_MA_TEMP <= Supply_NU) {
-						gamePool.PL_Supply(transform.position, new Vector3((float)(-90), (float)180, (float)0));
+						gamePool.PL_Supply(transform.position, new Vector3(-90, 180, 0));
 					}
 					ST_MA_TEMP = UnityEngine.Random.Range(0, 101);
 					if (ST_MA_TEMP <= StrMoney_NU) {
@@ -750,7 +738,7 @@ public class MonsterAI : MonoBehaviour {
 						// from x to y roughly evenly, with y+1 possible only at the exact maximum.
 						int INT_MA_TEMP = (int)UnityEngine.Random.Range(StrMoneyMax.x, StrMoneyMax.y + 1);
 						for (int INT_S = 0; INT_S < INT_MA_TEMP; INT_S++) {
-							gamePool.PL_Money(transform.position, new Vector3((float)(-90), (float)180, (float)0));
+							gamePool.PL_Money(transform.position, new Vector3(-90, 180, 0));
 						}
 					}
 					if (UnityEngine.Random.Range(1, 3) == 1) {
@@ -774,27 +762,23 @@ public class MonsterAI : MonoBehaviour {
 			}
 			if (AI == 5) {
 				if (other.transform.position.x < transform.position.x - 0.25f) {
-					int INA_S = 8;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.x = INA_S;
+					V3A_S.x = 8;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.x > transform.position.x + 0.25f) {
-					int INA_S = -8;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.x = INA_S;
+					V3A_S.x = -8;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.z < transform.position.z - 0.25f) {
-					int INA_S = 8;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.z = INA_S;
+					V3A_S.z = 8;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.z > transform.position.z + 0.25f) {
-					int INA_S = -8;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.z = INA_S;
+					V3A_S.z = -8;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 			}
@@ -809,27 +793,23 @@ public class MonsterAI : MonoBehaviour {
 					MovementSpeed = 5;
 				}
 				if (other.transform.position.x < transform.position.x - 0.25f) {
-					int INA_S = 3;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.x = INA_S;
+					V3A_S.x = 3;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.x > transform.position.x + 0.25f) {
-					int INA_S = -3;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.x = INA_S;
+					V3A_S.x = -3;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.z < transform.position.z - 0.25f) {
-					int INA_S = 3;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.z = INA_S;
+					V3A_S.z = 3;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				if (other.transform.position.z > transform.position.z + 0.25f) {
-					int INA_S = -3;
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-					V3A_S.z = INA_S;
+					V3A_S.z = -3;
 					GetComponent<Rigidbody>().velocity = V3A_S;
 				}
 				AttackCollider.active = false;
@@ -848,27 +828,23 @@ public class MonsterAI : MonoBehaviour {
 				AttackCollider.active = false;
 			}
 			if (other.transform.position.x < transform.position.x - 0.25f) {
-				float FA_S = InjuredRepel;
 				Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-				V3A_S.x = FA_S;
+				V3A_S.x = InjuredRepel;
 				GetComponent<Rigidbody>().velocity = V3A_S;
 			}
 			if (other.transform.position.x > transform.position.x + 0.25f) {
-				float FA_S = -InjuredRepel;
 				Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-				V3A_S.x = FA_S;
+				V3A_S.x = -InjuredRepel;
 				GetComponent<Rigidbody>().velocity = V3A_S;
 			}
 			if (other.transform.position.z < transform.position.z - 0.25f) {
-				float FA_S = InjuredRepel;
 				Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-				V3A_S.z = FA_S;
+				V3A_S.z = InjuredRepel;
 				GetComponent<Rigidbody>().velocity = V3A_S;
 			}
 			if (other.transform.position.z > transform.position.z + 0.25f) {
-				float FA_S = -InjuredRepel;
 				Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
-				V3A_S.z = FA_S;
+				V3A_S.z = -InjuredRepel;
 				GetComponent<Rigidbody>().velocity = V3A_S;
 			}
 		}

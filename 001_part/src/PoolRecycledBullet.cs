@@ -23,7 +23,6 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool flag = true;
 		this.gamePoolTime += UnityEngine.Time.deltaTime * 1;
 		// The collider stays off for the first 0.03 seconds after launch and is switched on again
 		// every frame after that.
@@ -37,14 +36,13 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 		}
 		// Homing starts only after 0.5 seconds, so the bullet first travels along its launch
 		// direction.
-		if (this.Track == flag && this.gamePoolTime >= 0.5f && this.target != null)
+		if (this.Track == true && this.gamePoolTime >= 0.5f && this.target != null)
 		{
 			this.transform.LookAt(this.target.transform.position);
 			// With x fixed at -90 the local down axis points toward the target, which is what
 			// Translate moves along.
-			int angleX = -90;
 			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
-			angles.x = angleX;
+			angles.x = -90;
 			this.transform.localEulerAngles = angles;
 		}
 		this.transform.Translate(UnityEngine.Vector3.down * UnityEngine.Time.deltaTime * this.Speed);
@@ -59,9 +57,9 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 		this.transform.GetComponent<UnityEngine.Collider>().enabled = false;
 		this.target = null;
 		this.target = GG.target;
-		this.weaponDamage = (float)GG.Data.x;
-		this.Speed = (float)GG.Data.y;
-		this.Repel = (float)GG.Data.z;
+		this.weaponDamage = GG.Data.x;
+		this.Speed = GG.Data.y;
+		this.Repel = GG.Data.z;
 		this.Name = GG.name;
 		if (GG.Data.w == 1)
 		{
@@ -74,9 +72,8 @@ public class PoolRecycledBullet : UnityEngine.MonoBehaviour
 		if (this.Track == false && this.target != null)
 		{
 			this.transform.LookAt(this.target.transform.position);
-			int angleX = -90;
 			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
-			angles.x = angleX;
+			angles.x = -90;
 			this.transform.localEulerAngles = angles;
 		}
 	}

@@ -25,8 +25,8 @@ public class SlimeEnemy : MonoBehaviour {
 	public virtual void Update (){
 		// Sets height from depth so objects lower on screen sit higher: z = 100 gives y = 0.49, z
 		// = -100 gives 0.51.
-		float posZ = -this.transform.position.z / 10000f + 0.5f;
-		this.transform.position = new Vector3(this.transform.position.x,posZ,this.transform.position.z);
+		float posY = -this.transform.position.z / 10000f + 0.5f;
+		this.transform.position = new Vector3(this.transform.position.x,posY,this.transform.position.z);
 		// At 8 units per second each of the three frames lasts 0.125 s.
 		counter = counter + Time.deltaTime * 8;
 		randTime = randTime - Time.deltaTime;

@@ -8,7 +8,7 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject[] Bone;
 	private float xxx;
 	private float BoneX;
-	private float BoneY;
+	private float BoneZ;
 	private UnityEngine.GameObject Enemy;
 	private GamePool gamePool;
 	private int Level;
@@ -18,7 +18,7 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 	}
 	public virtual void Start()
 	{
-		this.Enemy = (UnityEngine.GameObject)UnityEngine.GameObject.Find("Enemy");
+		this.Enemy = UnityEngine.GameObject.Find("Enemy");
 		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		// Only direct children are scanned; bones named Bone001 to Bone004 fill slots 0 to 3.
 		System.Collections.IEnumerator it = UnityRuntimeServices.GetEnumerator(this.transform);
@@ -27,22 +27,22 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 			UnityEngine.Transform Parts = (UnityEngine.Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(it.Current, typeof(UnityEngine.Transform));
 			if (Parts.name == "Bone001")
 			{
-				this.Bone[0] = (UnityEngine.GameObject)Parts.gameObject;
+				this.Bone[0] = Parts.gameObject;
 				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone002")
 			{
-				this.Bone[1] = (UnityEngine.GameObject)Parts.gameObject;
+				this.Bone[1] = Parts.gameObject;
 				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone003")
 			{
-				this.Bone[2] = (UnityEngine.GameObject)Parts.gameObject;
+				this.Bone[2] = Parts.gameObject;
 				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone004")
 			{
-				this.Bone[3] = (UnityEngine.GameObject)Parts.gameObject;
+				this.Bone[3] = Parts.gameObject;
 				UnityRuntimeServices.Update(it, Parts);
 			}
 		}
@@ -52,14 +52,14 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void GetStudentsblame(string GS)
 	{
-		this.BoneX = (float)UnityEngine.Random.Range(this.Bone[0].transform.position.x, this.Bone[1].transform.position.x);
-		this.BoneY = (float)UnityEngine.Random.Range(this.Bone[0].transform.position.z, this.Bone[2].transform.position.z);
+		this.BoneX = UnityEngine.Random.Range(this.Bone[0].transform.position.x, this.Bone[1].transform.position.x);
+		this.BoneZ = UnityEngine.Random.Range(this.Bone[0].transform.position.z, this.Bone[2].transform.position.z);
 		// GS and the level set by GetLevelLevel go to the pool; Level stays 0 until that call.
-		this.gamePool.PL_Monster(new UnityEngine.Vector3(BoneX, 2.71f, BoneY), GS, this.Level);
+		this.gamePool.PL_Monster(new UnityEngine.Vector3(BoneX, 2.71f, BoneZ), GS, this.Level);
 	}
 	public virtual void GetLevelLevel(int GLL)
 	{
-		this.Level = (int)GLL;
+		this.Level = GLL;
 	}
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{

@@ -23,7 +23,6 @@ public class _04_Bullet2 : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool flag = true;
 		this.gamePoolTime += UnityEngine.Time.deltaTime * 1;
 		// Past 3 seconds this runs every frame until the pool deactivates the object.
 		if (this.gamePoolTime >= 3)
@@ -31,12 +30,11 @@ public class _04_Bullet2 : UnityEngine.MonoBehaviour
 			this.RE_SummonPond();
 		}
 		// Homing waits 0.5 seconds after launch and needs a target.
-		if (this.Track == flag && this.gamePoolTime >= 0.5f && this.target != null)
+		if (this.Track == true && this.gamePoolTime >= 0.5f && this.target != null)
 		{
 			this.transform.LookAt(this.target.transform.position);
-			int angleX = -90;
 			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
-			angles.x = angleX;
+			angles.x = -90;
 			this.transform.localEulerAngles = angles;
 		}
 		this.transform.Translate(UnityEngine.Vector3.down * UnityEngine.Time.deltaTime * this.Speed);
@@ -49,9 +47,9 @@ public class _04_Bullet2 : UnityEngine.MonoBehaviour
 		this.gamePoolTime = 0;
 		this.target = null;
 		this.target = GG.target;
-		this.weaponDamage = (float)GG.Data.x;
-		this.Speed = (float)GG.Data.y;
-		this.Repel = (float)GG.Data.z;
+		this.weaponDamage = GG.Data.x;
+		this.Speed = GG.Data.y;
+		this.Repel = GG.Data.z;
 		this.Name = GG.name;
 		if (GG.Data.w == 1)
 		{
@@ -65,9 +63,8 @@ public class _04_Bullet2 : UnityEngine.MonoBehaviour
 		if (this.Track == false && this.target != null)
 		{
 			this.transform.LookAt(this.target.transform.position);
-			int angleX = -90;
 			UnityEngine.Vector3 angles = this.transform.localEulerAngles;
-			angles.x = angleX;
+			angles.x = -90;
 			this.transform.localEulerAngles = angles;
 		}
 	}

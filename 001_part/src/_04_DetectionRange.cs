@@ -8,9 +8,9 @@ public class _04_DetectionRange : UnityEngine.MonoBehaviour
 	public _04_DetectionRange()
 	{
 	}
-	public virtual void GetGun(UnityEngine.GameObject other)
+	public virtual void GetGun(UnityEngine.GameObject gun)
 	{
-		this.target = other;
+		this.target = gun;
 	}
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{

@@ -23,8 +23,8 @@ public class chest : MonoBehaviour {
 		else {
 			canCollect = false;
 			this.transform.parent.GetComponent<Renderer>().material.mainTexture = chestOpen;
-			float posZ = -this.transform.position.z / 10000f + 0.5f;
-			this.transform.parent.localPosition = new Vector3(this.transform.parent.localPosition.x, posZ, this.transform.parent.localPosition.z);
+			float posY = -this.transform.position.z / 10000f + 0.5f;
+			this.transform.parent.localPosition = new Vector3(this.transform.parent.localPosition.x, posY, this.transform.parent.localPosition.z);
 		}
 	}
 
@@ -51,8 +51,8 @@ public class chest : MonoBehaviour {
 						this.transform.parent.GetComponent<Renderer>().material.mainTexture = chestOpen;
 						yield return new WaitForSeconds (0.5f);
 						// The height shift is delayed half a second after the chest opens.
-						float posZ = -this.transform.position.z / 10000f + 0.5f;
-						this.transform.parent.localPosition = new Vector3(this.transform.parent.localPosition.x, posZ, this.transform.parent.localPosition.z);
+						float posY = -this.transform.position.z / 10000f + 0.5f;
+						this.transform.parent.localPosition = new Vector3(this.transform.parent.localPosition.x, posY, this.transform.parent.localPosition.z);
 					}
 					}
 				}

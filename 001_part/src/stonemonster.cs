@@ -41,10 +41,9 @@ public class stonemonster : MonoBehaviour {
 		Vector3 playerDirection;
 		// Height follows depth: 1000 units further in z lowers y by 0.1, which keeps nearer
 		// sprites in front.
-		float y = -transform.position.z/10000 + 0.5f;
 		
 		Vector3 W = transform.position;
-		W.y = y;
+		W.y = -transform.position.z/10000 + 0.5f;
 		transform.position = W;
 		
 		if(isAlive==true)
@@ -155,8 +154,7 @@ public class stonemonster : MonoBehaviour {
 
 	public virtual void takeDamage(int damage)
 	{
-		bool XX = true;
-		if(isAlive==XX)
+		if(isAlive==true)
 		{
 			GetComponent<AudioSource>().PlayOneShot(hurtSound);	
 			Color C = GetComponent<Renderer>().material.color;
@@ -170,8 +168,8 @@ public class stonemonster : MonoBehaviour {
 			if(health <= 0) {
 				// Random.Range with ints excludes the max, so this is 1 to 3, and a heart drops
 				// one time in three. Otherwise a gem drops.
-				int heartManiaculity = Random.Range(1, 4); 
-				if(heartManiaculity == 2){		Instantiate(this.heart, transform.position, Quaternion.Euler(-90, 180, 0));		}
+				int randomnum = Random.Range(1, 4); 
+				if(randomnum == 2){		Instantiate(this.heart, transform.position, Quaternion.Euler(-90, 180, 0));		}
 				else		{		Instantiate(this.gem, transform.position, Quaternion.Euler(-90, 180, 0));		} 
 				Instantiate(this.explosion, transform.position, Quaternion.Euler(-90, 180, 0));
 				Destroy(gameObject);
@@ -195,8 +193,7 @@ public class stonemonster : MonoBehaviour {
 	}
 	
 	public virtual System.Collections.IEnumerator OnTriggerEnter(Collider other) {
-		bool XX = true;
-		if(isAlive==XX && other.tag == "weapon")
+		if(isAlive==true && other.tag == "weapon")
 		{
 			// A weapon hit knocks the stone away at 12 along each axis where the weapon is more
 			// than 0.25 off centre.
