@@ -37,7 +37,7 @@ public class MonsterAI : MonoBehaviour {
 	
 	private float InvincibleTimeN;
 	
-	private int MovementSpeed;
+	private int MovementMode;
 	
 	private bool DeathSwitch;
 	
@@ -197,8 +197,8 @@ public class MonsterAI : MonoBehaviour {
 		Stage = 3;
 		SprintSwitch = false;
 		transform.GetComponent<Renderer>().material.color = Color.white;
-		if (MovementSpeed != 5) {
-			MovementSpeed = 5;
+		if (MovementMode != 5) {
+			MovementMode = 5;
 		}
 		DeathSwitch = false;
 		counter = 0;
@@ -247,8 +247,8 @@ public class MonsterAI : MonoBehaviour {
 	public virtual void  OnPauseGame (bool OPG)
 	{
 		TimeoutSwitch = OPG;
-		if (MovementSpeed != 5) {
-			MovementSpeed = 5;
+		if (MovementMode != 5) {
+			MovementMode = 5;
 		}
 	}
 
@@ -278,12 +278,12 @@ public class MonsterAI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// MovementSpeed picks the force mode: 1 walk, 2 and 4 charge along the stored Sprint vector, 3
+	/// MovementMode picks the force mode: 1 walk, 2 and 4 charge along the stored Sprint vector, 3
 	/// lunge, 5 hold still. Case 6 computes a value but applies nothing.
 	/// </summary>
 	public virtual void  FixedUpdate ()
 	{
-		switch (MovementSpeed)
+		switch (MovementMode)
 		{
 			case 1:
 				GetComponent<Rigidbody>().AddForce(dir * Speed);
@@ -389,12 +389,12 @@ public class MonsterAI : MonoBehaviour {
 						transform.localScale = VBA_TEMP;
 					}
 					dir = dir.normalized;
-					if (Stage == 0 && MovementSpeed != 1) {
-						MovementSpeed = 1;
+					if (Stage == 0 && MovementMode != 1) {
+						MovementMode = 1;
 					}
 				} else {
-					if (MovementSpeed != 2) {
-						MovementSpeed = 2;
+					if (MovementMode != 2) {
+						MovementMode = 2;
 					}
 				}
 				if (SprintSwitch == false && AttackTimeN >= AttackTime && Enemy_Distance_N <= AttackDistance) {
@@ -425,8 +425,8 @@ public class MonsterAI : MonoBehaviour {
 			// after 10 s.
 			if (Stage == 2) {
 				if (AttackTimeN >= 0.25f) {
-					if (MovementSpeed != 5) {
-						MovementSpeed = 5;
+					if (MovementMode != 5) {
+						MovementMode = 5;
 					}
 				}
 				if (AttackTimeN >= 10) {
@@ -447,23 +447,23 @@ public class MonsterAI : MonoBehaviour {
 								switch (AI)
 								{
 									case 0:
-										if (MovementSpeed != 5) {
-											MovementSpeed = 5;
+										if (MovementMode != 5) {
+											MovementMode = 5;
 										}
 										break;
 									case 1:
-										if (MovementSpeed != 5) {
-											MovementSpeed = 5;
+										if (MovementMode != 5) {
+											MovementMode = 5;
 										}
 										break;
 									case 6:
-										if (MovementSpeed != 5) {
-											MovementSpeed = 5;
+										if (MovementMode != 5) {
+											MovementMode = 5;
 										}
 										break;
 									case 2:
-										if (MovementSpeed != 6) {
-											MovementSpeed = 6;
+										if (MovementMode != 6) {
+											MovementMode = 6;
 										}
 										break;
 								}
@@ -487,24 +487,24 @@ public class MonsterAI : MonoBehaviour {
 										switch (AI)
 										{
 											case 1:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												break;
 											case 4:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												transform.GetComponent<Renderer>().material.color = Color.yellow;
 												break;
 											case 3:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												break;
 											case 6:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												break;
 										}
@@ -513,16 +513,16 @@ public class MonsterAI : MonoBehaviour {
 										switch (AI)
 										{
 											case 0:
-												if (MovementSpeed != 3) {
-													MovementSpeed = 3;
+												if (MovementMode != 3) {
+													MovementMode = 3;
 												}
 												break;
 											case 1:
 												gamePool.PL_Bullet("MS01", transform.position, new Vector3(-90, transform.localEulerAngles.z + 180, 0), GeA, target);
 												break;
 											case 4:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												transform.GetComponent<Renderer>().material.color = Color.white;
 												break;
@@ -539,14 +539,14 @@ public class MonsterAI : MonoBehaviour {
 										}
 									}
 									if (counter >= 2) {
-										if (MovementSpeed != 5) {
-											MovementSpeed = 5;
+										if (MovementMode != 5) {
+											MovementMode = 5;
 										}
 										switch (AI)
 										{
 											case 4:
-												if (MovementSpeed != 5) {
-													MovementSpeed = 5;
+												if (MovementMode != 5) {
+													MovementMode = 5;
 												}
 												transform.GetComponent<Renderer>().material.color = Color.yellow;
 												break;
@@ -554,8 +554,8 @@ public class MonsterAI : MonoBehaviour {
 									}
 									CCU++;
 								} else {
-									if (MovementSpeed != 5) {
-										MovementSpeed = 5;
+									if (MovementMode != 5) {
+										MovementMode = 5;
 									}
 									// Attack animation finished: AI 4 begins a charge toward where
 									// the player stands now, keeping its collider active during
@@ -569,8 +569,8 @@ public class MonsterAI : MonoBehaviour {
 									{
 										case 4:
 											Sprint = target.transform.position - transform.position;
-											if (MovementSpeed != 4) {
-												MovementSpeed = 4;
+											if (MovementMode != 4) {
+												MovementMode = 4;
 											}
 											transform.GetComponent<Renderer>().material.color = Color.yellow;
 											AttackCollider.active = true;
@@ -619,8 +619,8 @@ public class MonsterAI : MonoBehaviour {
 							} else {
 								Stage = 0;
 								counter = 0;
-								if (MovementSpeed != 5) {
-									MovementSpeed = 5;
+								if (MovementMode != 5) {
+									MovementMode = 5;
 								}
 								CCU = 0;
 								// The collider is re-enabled here, after the spawn animation,
@@ -745,8 +745,8 @@ public class MonsterAI : MonoBehaviour {
 						GetComponent<AudioSource>().PlayOneShot(Sound[2]);
 					}
 				}
-				if (SprintSwitch == false && MovementSpeed != 5) {
-					MovementSpeed = 5;
+				if (SprintSwitch == false && MovementMode != 5) {
+					MovementMode = 5;
 				}
 			}
 		}
@@ -756,8 +756,8 @@ public class MonsterAI : MonoBehaviour {
 	{
 		if (SprintSwitch == false) {
 			if (other.transform.tag == "Player") {
-				if (MovementSpeed != 5) {
-					MovementSpeed = 5;
+				if (MovementMode != 5) {
+					MovementMode = 5;
 				}
 			}
 			if (AI == 5) {
@@ -789,8 +789,8 @@ public class MonsterAI : MonoBehaviour {
 				other.transform.SendMessageUpwards("GetParalysis", 0.2f);
 			}
 			if (other.transform.tag == "Stop") {
-				if (MovementSpeed != 5) {
-					MovementSpeed = 5;
+				if (MovementMode != 5) {
+					MovementMode = 5;
 				}
 				if (other.transform.position.x < transform.position.x - 0.25f) {
 					Vector3 V3A_S = GetComponent<Rigidbody>().velocity;
