@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 #pragma warning disable 219
 #pragma warning disable 109

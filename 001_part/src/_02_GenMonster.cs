@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 /// <summary>
 /// Spawns monsters at random points inside the area marked by four child bones.
 /// </summary>
@@ -21,29 +20,23 @@ public class _02_GenMonster : UnityEngine.MonoBehaviour
 		this.Enemy = UnityEngine.GameObject.Find("Enemy");
 		this.gamePool = UnityEngine.Object.FindObjectOfType<GamePool>();
 		// Only direct children are scanned; bones named Bone001 to Bone004 fill slots 0 to 3.
-		System.Collections.IEnumerator it = UnityRuntimeServices.GetEnumerator(this.transform);
-		while (it.MoveNext())
+		foreach (UnityEngine.Transform Parts in this.transform)
 		{
-			UnityEngine.Transform Parts = (UnityEngine.Transform)Boo.Lang.Runtime.RuntimeServices.Coerce(it.Current, typeof(UnityEngine.Transform));
 			if (Parts.name == "Bone001")
 			{
 				this.Bone[0] = Parts.gameObject;
-				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone002")
 			{
 				this.Bone[1] = Parts.gameObject;
-				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone003")
 			{
 				this.Bone[2] = Parts.gameObject;
-				UnityRuntimeServices.Update(it, Parts);
 			}
 			if (Parts.name == "Bone004")
 			{
 				this.Bone[3] = Parts.gameObject;
-				UnityRuntimeServices.Update(it, Parts);
 			}
 		}
 	}
