@@ -34,7 +34,7 @@ public class Sample_GetAccount : MonoBehaviour
     public int PlayitemID;
     //假排行榜資料
     private int A1;
-    private string A2;
+    private string playerName;
     private string A3;
 
 
@@ -228,22 +228,22 @@ public class Sample_GetAccount : MonoBehaviour
     void PrivateMessageIn(string msg, int delay, ArcaletGame game)
     {
         // Messages are "tag:payload". Only the text up to the second ':' is used. A message
-        // without ':' makes ojk[1] throw, and unknown tags are ignored.
-        string[] ojk = msg.Split(':');
+        // without ':' makes parts[1] throw, and unknown tags are ignored.
+        string[] parts = msg.Split(':');
 
 
    
 
-        switch (ojk[0])
+        switch (parts[0])
         {      // 判斷控制項：used to check value of something ((可以是整数或是string类型))
             case "dp_new":
-                DP_Linked(ojk[1]);
+                DP_Linked(parts[1]);
                 break;
             case "dp_succ":
-                DP_Success(ojk[1]);
+                DP_Success(parts[1]);
                 break;
             case "dp_err":
-                DP_Error(ojk[1]);
+                DP_Error(parts[1]);
                 break;
         }
 
@@ -264,36 +264,36 @@ public class Sample_GetAccount : MonoBehaviour
     private void DP_Success(string cmd)
     {
         // Payloads look like "New/id" or "Get/level/score". Missing parts throw when indexed.
-        string[] oup = cmd.Split('/');
+        string[] parts = cmd.Split('/');
 
-        switch (oup[0])
+        switch (parts[0])
         {
             case "New":
 
-                Debug.Log("設置 新項目實例成功 - new ItemID: " + oup[1]);
+                Debug.Log("設置 新項目實例成功 - new ItemID: " + parts[1]);
                 break;
 
             case "Get":
 
-                Debug.Log("取得 項目實例成功 - Level: " + oup[1] + " Score: " + oup[2]);
+                Debug.Log("取得 項目實例成功 - Level: " + parts[1] + " Score: " + parts[2]);
                 break;
         }
     }
     //收到訊息如果不成功
     private void DP_Error(string cmd)
     {
-        string[] oup = cmd.Split('/');
+        string[] parts = cmd.Split('/');
 
-        switch (oup[0])
+        switch (parts[0])
         {
             case "New":
 
-                Debug.Log("設置 新項目實例失敗 - Error Code: " + oup[1]);
+                Debug.Log("設置 新項目實例失敗 - Error Code: " + parts[1]);
                 break;
 
             case "Get":
 
-                Debug.Log("取得 項目實例失敗 - Error Code: " + oup[1]);
+                Debug.Log("取得 項目實例失敗 - Error Code: " + parts[1]);
                 break;
         }
     }
@@ -322,8 +322,8 @@ public class Sample_GetAccount : MonoBehaviour
 
             // Credentials are saved before launching, and the Account flag is set afterwards. This
             // lets the next start reuse the same guest account instead of applying for a new one.
-            ES2.Save(system_acc + string.Empty, "ac.js?tag=Account", settings);
-            ES2.Save(system_pw + string.Empty, "ac.js?tag=Password", settings);
+            ES2.Save(system_acc, "ac.js?tag=Account", settings);
+            ES2.Save(system_pw, "ac.js?tag=Password", settings);
 
             ArcaletLaunch(system_acc, system_pw);
             PlayerPrefs.SetInt("Account", 1);// 有帳號了 存緊本地端
@@ -343,7 +343,7 @@ public class Sample_GetAccount : MonoBehaviour
     void UpgardeSysAccount(string username,string password ,string mail)
     {
         Debug.Log("升級第2階段");
-        ArcaletSystem.UpgradeUser(ag, username,password,mail, CB_UpgardeSysAccount,(""));
+        ArcaletSystem.UpgradeUser(ag, username,password,mail, CB_UpgardeSysAccount,"");
     }
 
     void CB_UpgardeSysAccount(int code, object token)
@@ -353,8 +353,8 @@ public class Sample_GetAccount : MonoBehaviour
             Debug.Log("Upgrade Account Successed(升級帳號成功)");
             // Upgraded credentials replace the stored guest ones only after the server accepts the
             // upgrade.
-            ES2.Save(str_acc + string.Empty, "ac.js?tag=Account", settings);
-            ES2.Save(str_pw + string.Empty, "ac.js?tag=Password", settings);
+            ES2.Save(str_acc, "ac.js?tag=Account", settings);
+            ES2.Save(str_pw, "ac.js?tag=Password", settings);
             Account = str_acc; Password = str_pw;
 
             camera1obj.SendMessageUpwards("GETStateMessage", 1, SendMessageOptions.DontRequireReceiver);
@@ -423,12 +423,12 @@ public class Sample_GetAccount : MonoBehaviour
                     case "Props":
                         //判斷如果有道具就執行grid look
                         //"n/0;n/0;"
-                        string cccc = Item1["value"].ToString();
-                        string[] ddd = cccc.Split(';');
+                        string props = Item1["value"].ToString();
+                        string[] entries = props.Split(';');
                         // Props entries end with ';', so "n/0;n/0;" splits into 3 parts, the last
                         // one empty. More than 2 parts means at least two entries. The cleared
                         // value "n/0;" gives 2 parts and counts as nothing to give.
-                        if (ddd.Length > 2)
+                        if (entries.Length > 2)
                         {
                             Debug.Log("有需要給予道具" + Item1["value"].ToString());
                             // When camera1obj is still null, it is looked up and this call sends
@@ -483,9 +483,9 @@ public class Sample_GetAccount : MonoBehaviour
 
                 if (ItemClass["name"].ToString() == "OnlineCheck")
                 {
-                    string aaa = ItemClass["value"].ToString();
-                    Debug.Log("檢查是否以後要線上檢查" + aaa);
-                    if (aaa == "false")
+                    string checkValue = ItemClass["value"].ToString();
+                    Debug.Log("檢查是否以後要線上檢查" + checkValue);
+                    if (checkValue == "false")
                     {
                         Debug.Log("以後不檢查");
                         ES2.Save("false", "Online.js?tag=OnlineCheck", settings);
@@ -501,13 +501,13 @@ public class Sample_GetAccount : MonoBehaviour
                     // The announcement version is compared as a float. An absent pref reads as 0,
                     // so any positive server value counts as new. The pref is not written here, so
                     // the notice repeats on each login.
-                    float aaa = float.Parse(ItemClass["value"].ToString());
-                    float bbb = PlayerPrefs.GetFloat("Announcement");
+                    float latestVersion = float.Parse(ItemClass["value"].ToString());
+                    float currentVersion = PlayerPrefs.GetFloat("Announcement");
                     //判斷是否要執行
 
-                    if (bbb < aaa)
+                    if (currentVersion < latestVersion)
                     {
-                        Debug.Log("提示 有新版本;目前版本" + bbb + "/最新版本" + aaa);
+                        Debug.Log("提示 有新版本;目前版本" + currentVersion + "/最新版本" + latestVersion);
 
                             //有新公告以後才客端上更新公告，信箱等等
                             camera1obj.SendMessageUpwards("NewVersion", SendMessageOptions.DontRequireReceiver);
@@ -521,18 +521,18 @@ public class Sample_GetAccount : MonoBehaviour
 
                 if (ItemClass["name"].ToString() == "Full-Advertising")
                 {
-                    int aa = int.Parse(ItemClass["value"].ToString());
-                    int bb = PlayerPrefs.GetInt("Full-Advertising");
+                    int serverFullAd = int.Parse(ItemClass["value"].ToString());
+                    int savedFullAd = PlayerPrefs.GetInt("Full-Advertising");
                     // Cache the server's full-page ad seconds whenever they differ from the stored
                     // value.
-                    if (aa != bb)
+                    if (serverFullAd != savedFullAd)
                     {
-                        Debug.Log("全頁廣告秒數不一樣!" + aa + "/" + PlayerPrefs.GetInt("Full-Advertising"));
-                        PlayerPrefs.SetInt("Full-Advertising", aa);
+                        Debug.Log("全頁廣告秒數不一樣!" + serverFullAd + "/" + PlayerPrefs.GetInt("Full-Advertising"));
+                        PlayerPrefs.SetInt("Full-Advertising", serverFullAd);
                     }
                     else
                     {
-                        Debug.Log("全頁廣告秒數一樣" + aa);
+                        Debug.Log("全頁廣告秒數一樣" + serverFullAd);
                     }
                 }//end changed Full-Advertising
             }//end list class
@@ -596,13 +596,13 @@ public class Sample_GetAccount : MonoBehaviour
                 if (onLogin)
                 {
 
-                    int x = ES2.Load<int>("Protagonist.js?tag=Highestkill", settings);
+                    int highestKill = ES2.Load<int>("Protagonist.js?tag=Highestkill", settings);
 
-                    Debug.Log("上傳資料到排行榜:" + x);
+                    Debug.Log("上傳資料到排行榜:" + highestKill);
 
                     Debug.Log("傳送競技場資料並且記錄名字");
-                    A2 = ES2.Load<string>("Online.js?tag=PlayerName", settings);
-                    WriteLeaderBoard(x.ToString(),A2);
+                    playerName = ES2.Load<string>("Online.js?tag=PlayerName", settings);
+                    WriteLeaderBoard(highestKill.ToString(),playerName);
                 }
                 break;
         }
@@ -612,8 +612,7 @@ public class Sample_GetAccount : MonoBehaviour
     {
         if (code == 0)
         {
-            string kkk = token.ToString();
-            Debug.Log("寫入資料成功!! : " + kkk + " Successed");
+            Debug.Log("寫入資料成功!! : " + token.ToString() + " Successed");
         }
         else
         {
@@ -629,14 +628,14 @@ public class Sample_GetAccount : MonoBehaviour
     #region 首頁排行榜 把玩家最高值傳到排行榜
 
     //升級帳戶訊息
-    void ApplicationACCID(string abc)
+    void ApplicationACCID(string accountInfo)
     {
         //接收到訊息後分段
-        string[] adc = abc.Split('/');
+        string[] parts = accountInfo.Split('/');
         // Expects "account/password/mail". Fewer than three parts throws.
-        str_acc = adc[0];
-        str_pw = adc[1];
-        str_mail = adc[2];
+        str_acc = parts[0];
+        str_pw = parts[1];
+        str_mail = parts[2];
         Debug.Log("收到升級帳號訊息," + str_acc + "/" + str_mail);
         UpgardeSysAccount(str_acc,str_pw,str_mail);
     }//end ApplicationACCID
@@ -698,8 +697,7 @@ public class Sample_GetAccount : MonoBehaviour
     {
         if (code == 0)
         {
-            string Ach = token.ToString();
-            Debug.Log("WriteLeaderBoard :(寫排行榜：) " + Ach + " Successed");
+            Debug.Log("WriteLeaderBoard :(寫排行榜：) " + token.ToString() + " Successed");
         }
        
         else
@@ -730,11 +728,11 @@ public class Sample_GetAccount : MonoBehaviour
             Debug.Log("加載成功排行榜 - 排行榜次數： " + items.Count);
 
 
-            int aa = items.Count;
+            int count = items.Count;
             // Send at most 20 entries. Each message is "rank;score;note;userid" with a 0-based
             // rank, so the top entry looks like "0;35;Nas;" followed by its userid.
-            aa = Mathf.Clamp(aa, 0, 20);
-            for (int p = 0; p < aa; p++)
+            count = Mathf.Clamp(count, 0, 20);
+            for (int p = 0; p < count; p++)
             {
                 Debug.Log("傳送排行榜資料:" + p);
                 OD = p.ToString() + ";" + items[p]["score"].ToString() + ";" + items[p]["note"].ToString() + ";" + items[p]["userid"].ToString();
@@ -892,10 +890,10 @@ public class Sample_GetAccount : MonoBehaviour
 
             // Random.Range with int arguments excludes the upper bound, so demo scores fall
             // between 20 and 39.
-            int ABC = UnityEngine.Random.Range(20, 40);
+            int score = UnityEngine.Random.Range(20, 40);
 
-            Debug.Log("分數" + ABC);
-            WriteLeaderBoard(ABC.ToString(), demoname);
+            Debug.Log("分數" + score);
+            WriteLeaderBoard(score.ToString(), demoname);
 
             // The demo session is disposed right after its score is committed, and ag is then
             // replaced by the next demo account.
