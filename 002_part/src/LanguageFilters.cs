@@ -6,8 +6,7 @@ public class LanguageFilters : MonoBehaviour {
 	private bool PLAY;
 	
 	private void Start(){
-		string PlayerFilters = string.Empty;
-		PlayerFilters = PlayerPrefs.GetString("Language");
+		string PlayerFilters = PlayerPrefs.GetString("Language");
 		// Any stored value is first shown as is; the checks below swap a known key for its display
 		// label. An unsaved key gives an empty value.
 		PopupList.value = PlayerFilters;

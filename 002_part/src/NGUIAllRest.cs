@@ -94,15 +94,13 @@ public class NGUIAllRest : MonoBehaviour
 		bool missionsReady = false;
 		int allKill = ES2.Load<int>("Protagonist.js?tag=AllKill", this.settings);
 		missionsReady = true;
-		bool showMissions = missionsReady;
-		if (showMissions)
+		if (missionsReady)
 		{
 			// Only missions 1 to 4 are spawned here. Mission 5 is rewarded through
 			// ShowMimezaTask.
 			for (int j = 1; j < 5; j++)
 			{
-				bool checkThis = checkMissions;
-				if (checkThis)
+				if (checkMissions)
 				{
 					int missionState = ES2.Load<int>("Protagonist.js?tag=MissionSuccess" + j.ToString(), this.settings);
 					bool notDone = missionState == 0;

@@ -56,10 +56,10 @@ public class NGUIRestGun : MonoBehaviour
 		{
 			Debug.Log("NG_UPMoney1");
 			int money = ES2.Load<int>("Protagonist.js?tag=Money", this.settings);
-			bool canAfford = money >= Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel));
+			bool canAfford = money >= Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel));
 			if (canAfford)
 			{
-				money -= Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel));
+				money -= Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel));
 				this.Moneytarget.text = money.ToString();
 				ES2.Save<int>(money, "Protagonist.js?tag=Money", this.settings);
 				strLevel++;
@@ -70,7 +70,7 @@ public class NGUIRestGun : MonoBehaviour
 				this.ATK.text = this.ATKN.ToString();
 				this.ATK.color = new Color(0.6f, 1f, 0.38f, 1f);
 				// Shows the cost of the next level, since strLevel was already incremented.
-				this.ATKStrText.text = Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel)).ToString();
+				this.ATKStrText.text = Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel)).ToString();
 				this.UpdatesPurchase();
 			}
 		}
@@ -79,10 +79,10 @@ public class NGUIRestGun : MonoBehaviour
 		{
 			Debug.Log("NG_UPMoney2");
 			int money = ES2.Load<int>("Protagonist.js?tag=Money", this.settings);
-			bool canAfford = money >= Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)magLevel));
+			bool canAfford = money >= Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * magLevel));
 			if (canAfford)
 			{
-				money -= Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)magLevel));
+				money -= Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * magLevel));
 				this.Moneytarget.text = money.ToString();
 				ES2.Save<int>(money, "Protagonist.js?tag=Money", this.settings);
 				magLevel++;
@@ -90,7 +90,7 @@ public class NGUIRestGun : MonoBehaviour
 				this.CapacityN += this.CapacityStrCoe;
 				this.Capacity.text = this.CapacityN.ToString();
 				this.Capacity.color = new Color(0.6f, 1f, 0.38f, 1f);
-				this.CapacityStrText.text = Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)magLevel)).ToString();
+				this.CapacityStrText.text = Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * magLevel)).ToString();
 				this.UpdatesPurchase();
 			}
 		}
@@ -112,7 +112,7 @@ public class NGUIRestGun : MonoBehaviour
 		}
 		else
 		{
-			bool canAffordAttack = money >= Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel));
+			bool canAffordAttack = money >= Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel));
 			if (canAffordAttack)
 			{
 				this.ATKStrText.color = Color.white;
@@ -121,7 +121,7 @@ public class NGUIRestGun : MonoBehaviour
 			{
 				this.ATKStrText.color = Color.red;
 			}
-			bool canAffordCapacity = money >= Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)magLevel));
+			bool canAffordCapacity = money >= Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * magLevel));
 			if (canAffordCapacity)
 			{
 				this.CapacityStrText.color = Color.white;
@@ -138,7 +138,7 @@ public class NGUIRestGun : MonoBehaviour
 		}
 		else
 		{
-			bool canAffordAttack = money >= Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel));
+			bool canAffordAttack = money >= Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel));
 			if (canAffordAttack)
 			{
 				this.ATKStrText.color = Color.white;
@@ -147,7 +147,7 @@ public class NGUIRestGun : MonoBehaviour
 			{
 				this.ATKStrText.color = Color.red;
 			}
-			bool canAffordCapacity = money >= Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)magLevel));
+			bool canAffordCapacity = money >= Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * magLevel));
 			if (canAffordCapacity)
 			{
 				this.CapacityStrText.color = Color.white;
@@ -386,7 +386,7 @@ public class NGUIRestGun : MonoBehaviour
 		// below.
 		count = ES2.Load<int>("Protagonist.js?tag=Weapon" + this.Name + "_Str", this.settings);
 		int strLevel = count;
-		stats.x += stats.y * (float)count;
+		stats.x += stats.y * count;
 		this.ATKN = stats.x;
 		this.ATK.text = stats.x.ToString();
 		bool attackUpgraded = count != 0;
@@ -399,11 +399,11 @@ public class NGUIRestGun : MonoBehaviour
 			this.ATK.color = Color.white;
 		}
 		this.ATKStrMAX = Mathf.RoundToInt(stats.z);
-		bool attackBelowMax = (float)count < stats.z;
+		bool attackBelowMax = count < stats.z;
 		if (attackBelowMax)
 		{
 			this.ATKStrMoney = Mathf.RoundToInt(stats.w);
-			this.ATKStrText.text = Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)count)).ToString();
+			this.ATKStrText.text = Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * count)).ToString();
 		}
 		else
 		{
@@ -422,7 +422,7 @@ public class NGUIRestGun : MonoBehaviour
 		}
 		this.CapacityStrCoe = stats.y;
 		count = ES2.Load<int>("Protagonist.js?tag=Weapon" + this.Name + "_Mag", this.settings);
-		stats.x += stats.y * (float)count;
+		stats.x += stats.y * count;
 		this.CapacityN = stats.x;
 		this.Capacity.text = stats.x.ToString();
 		bool capacityUpgraded = count != 0;
@@ -435,17 +435,17 @@ public class NGUIRestGun : MonoBehaviour
 			this.Capacity.color = Color.white;
 		}
 		this.CapacityStrMAX = Mathf.RoundToInt(stats.z);
-		bool capacityBelowMax = (float)count < stats.z;
+		bool capacityBelowMax = count < stats.z;
 		if (capacityBelowMax)
 		{
 			this.CapacityStrMoney = Mathf.RoundToInt(stats.w);
-			this.CapacityStrText.text = Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)count)).ToString();
+			this.CapacityStrText.text = Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * count)).ToString();
 		}
 		else
 		{
 			this.CapacityStr.active = false;
 		}
-		bool canAffordAttack = money >= Mathf.RoundToInt((float)((double)this.ATKStrMoney + (double)this.ATKStrMoney * 0.3 * (double)strLevel));
+		bool canAffordAttack = money >= Mathf.RoundToInt((float)(this.ATKStrMoney + this.ATKStrMoney * 0.3 * strLevel));
 		if (canAffordAttack)
 		{
 			this.ATKStrText.color = Color.white;
@@ -455,7 +455,7 @@ public class NGUIRestGun : MonoBehaviour
 			this.ATKStrText.color = Color.red;
 		}
 		// count holds the capacity level here, from the _Mag read above.
-		bool canAffordCapacity = money >= Mathf.RoundToInt((float)((double)this.CapacityStrMoney + (double)this.CapacityStrMoney * 0.3 * (double)count));
+		bool canAffordCapacity = money >= Mathf.RoundToInt((float)(this.CapacityStrMoney + this.CapacityStrMoney * 0.3 * count));
 		if (canAffordCapacity)
 		{
 			this.CapacityStrText.color = Color.white;

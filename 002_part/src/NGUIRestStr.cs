@@ -140,7 +140,7 @@ public class NGUIRestStr : MonoBehaviour {
 		string StrInt = "";
 		
 		
-		// The indices 0 to 4 give the same five stat keys, in the same order, as the NGUI_UPMoney1
+		// The indices 0 to 4 give the same five stat keys, in the same order, as the NG_UPMoney1
 		// to 5 buttons in GetbuySTR.
 		for(int f=0;f<5;f++){
 			
