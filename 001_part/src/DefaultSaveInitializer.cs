@@ -1,16 +1,5 @@
 using UnityEngine;
 
-    /// <summary>
-    /// Keeps this object alive across scene loads.
-    /// </summary>
-    [System.Serializable]
-public class PersistentObject : MonoBehaviour
-{
-    public virtual void Start() => Object.DontDestroyOnLoad(gameObject);
-    public virtual void OnLevelWasLoaded()
-    {
-    }
-}
 	/// <summary>
 	/// Overwrites the save with starting values for a new game and then opens scene B01. Any
 	/// earlier progress under these keys is replaced.
